@@ -1,0 +1,59 @@
+/*
+ * Title-screen click handler: the Simon mode button restarts the game and shows the ready button
+ * unless firstTimeSimon is 0. The scoreboards button activates Google Play Games once, requests
+ * sign-in and opens the leaderboard UI.
+ */
+using UnityEngine;
+
+public class TitleScreenScriptCS : MonoBehaviour
+{
+    public Simon_gameControl obj_SimonGC;
+    private bool ShowActive;
+    public bool authenticated;
+    public AudioClip exp;
+
+    void Start()
+    {
+        ShowActive = false;
+        authenticated = false;
+    }
+
+    void OnMouseOver()
+    {
+
+        if (Input.GetMouseButtonDown(0)){
+            if (gameObject.name == "SimonMode_Button"){
+
+                obj_SimonGC.Restart();
+
+                if (obj_SimonGC.firstTimeSimon != 0){
+                    obj_SimonGC.CallReadyButton("show");
+                }//If firstTimeSimon != 0 end
+
+
+            } else if (gameObject.name == "Scoreboards_Button"){
+
+                // ShowActive limits platform activation to the first click after Start.
+                if (ShowActive == false){
+
+                    GooglePlayGames.PlayGamesPlatform.DebugLogEnabled = true;
+                    // Activate the Google Play Games platform
+                    GooglePlayGames.PlayGamesPlatform.Activate();
+
+                    ShowActive = true;
+                }//If not showActive end
+
+                if (authenticated == false){
+                    // authenticated is set only to false in this script, so every click requests
+                    // sign-in, and the callback does nothing with success.
+                    Social.localUser.Authenticate((bool success) => {
+                    });
+                }
+                // The leaderboard UI is requested at once, without waiting for the sign-in
+                // callback.
+                Social.ShowLeaderboardUI();
+
+            } //ElseIf name = x end
+        } //If mouse input pressed end
+    } //OnMouseOver end
+}

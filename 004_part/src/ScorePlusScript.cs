@@ -1,0 +1,55 @@
+[System.Serializable]
+public class ScorePlusScript : UnityEngine.MonoBehaviour {
+    public float TextSizeLerpRate;
+    public int score;
+
+    public System.Collections.IEnumerator Start() {
+        UnityEngine.Vector3 curPos;
+        int z;
+
+
+        z = -3;
+        curPos = transform.position;
+        curPos.z = z;
+        transform.position = curPos;
+
+        ((UnityEngine.TextMesh)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.TextMesh))).text = ("+" + score);
+        
+        UnityEngine.Vector3 start = ((UnityEngine.GameObject)gameObject).transform.position;
+        UnityEngine.Vector3 end = default(UnityEngine.Vector3);
+        float speed = 1.5f;
+
+		if (gameObject.transform.position.x >= 1.6f) {
+			float z2;
+			float x = 1.8f;
+			UnityEngine.Vector3 curPos2;
+			z2 = x;
+			curPos2 = transform.position;
+			curPos2.x = z2;
+			transform.position = curPos2;
+
+			start = gameObject.transform.position;
+			end = start + new UnityEngine.Vector3(-0.35f, 0.75f, -3f);
+		}
+		else if (gameObject.transform.position.x < 1.6f) 
+			end = start + new UnityEngine.Vector3(0.35f, 0.75f, -3f);
+		
+		StartCoroutine_Auto( Text3DLerp());
+		float t = 0f;
+		while (t < 1) {
+			t = t + ((float)UnityEngine.Time.deltaTime * (float)speed);
+			gameObject.transform.position = UnityEngine.Vector3.Lerp(start, end, t);
+			yield return null;
+		}
+		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.GameObject)gameObject));
+    }
+
+    public System.Collections.IEnumerator Text3DLerp() {
+        float t = 0;
+        while (t < 1) {
+            TextSizeLerpRate += UnityEngine.Time.deltaTime * 1.4f;
+            ((UnityEngine.TextMesh)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.TextMesh))).fontSize = ((int)UnityEngine.Mathf.Lerp(120f, 80f, TextSizeLerpRate));
+            yield return null;
+        }
+    }
+}
