@@ -86,7 +86,7 @@ public class Classic_gameControl : MonoBehaviour
 
 	public ClassicGameOverGUIScript obj_GUIgameover;
 
-	public AdMobScriptJS obj_AdMob;
+	public AdMobScript obj_AdMob;
 
 	public TitleScreenScript obj_GUITitleScreen;
 
@@ -110,7 +110,7 @@ public class Classic_gameControl : MonoBehaviour
 
 	public GameObject BubbleKillCollider;
 
-	public CoverScreenJS ScreenCover;
+	public CoverScreenCS ScreenCover;
 
 	public int touchLimiter;
 
@@ -134,7 +134,7 @@ public class Classic_gameControl : MonoBehaviour
 
 	public SimonGC_JSinterface obj_SGCiface;
 
-	public TriggerPlaneScript obj_TriggerPlane;
+	public TriggerPlaneSScontrol obj_TriggerPlane;
 
 	public TutorialController obj_TutCtrl;
 
