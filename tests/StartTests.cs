@@ -32,6 +32,7 @@ public class StartTests
 		Commands.Start(480, 800);
 		Assert.Contains("a/r: 0.60", GameObject.FindWithTag("StartObject").guiText.text);
 		Commands.Run("wait 5");
+		Assert.Equal("ClassicMode_5-3", Application.loadedLevelName);
 		foreach (string button in new[] { "ClassicModepmf_Button", "ClassicMode_Button", "SimonMode_Button", "Scoreboards_Button" })
 			Assert.NotNull(GameObject.Find(button));
 		Assert.Equal(0, Engine.ExceptionCount);
