@@ -194,7 +194,7 @@ public class Classic_gameControl : MonoBehaviour
 		RaycastHit hit;
 		hit = default(RaycastHit);
 		
-		if (gameMode == 1 || gameMode == 2 || gameMode == 6)
+		if (gameMode == 1 || gameMode == 2 || gameMode == 6 || gameMode == 7)
 		{
 			RaycastHit hit2;
 			GameObject gameObject3 = null;
@@ -272,7 +272,7 @@ public class Classic_gameControl : MonoBehaviour
 		bool @as = true;
 		if (id2.tag == "touchTriggerPlane")
 		{
-			if (gameMode == 1 || gameMode == 2)
+			if (gameMode == 1 || gameMode == 2 || gameMode == 7)
 			{
 				obj_TriggerPlane.SpawnBubble();
 			}

@@ -19,7 +19,7 @@ public class SimonGC_JSinterface : MonoBehaviour
 
 	public virtual void SendGameModeToClassic(int gMode)
 	{
-		GameMode = gMode;
+		obj_ClassicGC.gameMode = gMode;
 	}
 
 	public virtual void SendID(string id)
