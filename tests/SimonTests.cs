@@ -64,6 +64,14 @@ public class SimonTests
 		Run("tap " + tag, "wait 0.02");
 	}
 
+	static string Short(string tag) => new List<string>(Tags.Keys).Find(k => Tags[k] == tag);
+
+	static string Other(string tag) => tag == "GreenBubble" ? "BlueBubble" : "GreenBubble";
+
+	static bool Requested(string ad) => typeof(AdMobScript).GetField(ad, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Simon.obj_AdMob) != null;
+
+	static List<GameObject> Bubbles() => Engine.Active().FindAll(g => g.tag.EndsWith("Bubble"));
+
 	static List<string> Played(string name) => GameObject.Find(name).GetComponent<AudioSource>().played.ConvertAll(c => c.name);
 
 	[Fact]
@@ -115,6 +123,157 @@ public class SimonTests
 			Pop(tag);
 		Assert.Equal("Level: 3", Text("GUI_ReadyButton_text"));
 		Assert.Equal(bonus + int.Parse(Text("text_remaining")), Simon.bonus);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void AWrongColourEndsTheGameWithItsReasonScoreAndPanelAndRetryStartsAgain()
+	{
+		Begin(1, 16);
+		Run("click SimonMode_Button", "wait 0.6", "click GUI_SimonSays_ReadyButton");
+		List<string> seq = Watch(1.4);
+		Pop(Other(seq[0]));
+		Simon_gameControl simon = Simon;
+		int raw = simon.Level * simon.tPopped * 6 * (simon.bonus + 1) - simon.time * 4;
+		Assert.Contains("lose", Played("SimonController"));
+		Assert.True(Requested("banner") && Requested("interstitial"));
+		Assert.Equal(Short(seq[0]), simon.obj_GameOverReason.obj_needed.renderer.material.mainTexture.name);
+		Assert.Equal(Short(Other(seq[0])), simon.obj_GameOverReason.obj_popped.renderer.material.mainTexture.name);
+		Assert.True(raw < 0);
+		Assert.Equal(0, simon.score);
+		Assert.Equal(0, PlayerPrefs.GetInt("HighScoreSimon1", -1));
+		Run("wait 0.6");
+		Assert.Equal(0.3f, simon.obj_GameOverReason.transform.position.x, 1);
+		Assert.Equal(0.4f, X("CoverScreen"), 1);
+		Assert.Empty(Bubbles());
+		Run("wait 2.6");
+		Assert.Equal(10f, simon.obj_GameOverReason.transform.position.x, 1);
+		Assert.Equal(1f, Y("GUI_GameOver_Simon"), 1);
+		Assert.Equal(new[] { "0", "0", "1", "0" }, new[] { Text("text_Score"), Text("text_Best"), Text("text_Level"), Text("text_tPopped") });
+
+		Run("click Simon_GameOver_Retry", "wait 0.6");
+		Assert.Equal(-10f, Y("GUI_GameOver_Simon"), 1);
+		Assert.Equal("Level: 1", Text("GUI_ReadyButton_text"));
+		Assert.Equal(0.3f, X("GUI_SimonSays_ReadyButton"), 1);
+		Run("click GUI_SimonSays_ReadyButton");
+		Assert.Equal(2, Watch(1.4).Count);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Theory]
+	[InlineData(0, true)]
+	[InlineData(100000, false)]
+	public void TheScoreIsKeptAsBestAndReportedOnlyWhenItReachesTheBest(int best, bool kept)
+	{
+		Begin(1, 11);
+		PlayerPrefs.SetInt("HighScoreSimon1", best);
+		Run("click SimonMode_Button", "wait 0.6", "click GUI_SimonSays_ReadyButton");
+		foreach (string tag in Watch(1.4))
+			Pop(tag);
+		Run("wait 0.6", "click GUI_SimonSays_ReadyButton");
+		Pop(Other(Watch(1.9)[0]));
+		Simon_gameControl simon = Simon;
+		int score = simon.Level * simon.tPopped * 6 * (simon.bonus + 1) - simon.time * 4;
+		Assert.True(score > 0);
+		Assert.Equal(score, simon.score);
+		Assert.Equal(kept ? score : best, PlayerPrefs.GetInt("HighScoreSimon1"));
+		Run("wait 3.5");
+		Assert.Equal(score.ToString(), Text("text_Score"));
+		Assert.Equal((kept ? score : best).ToString(), Text("text_Best"));
+		Assert.Equal("2", Text("text_Level"));
+
+		Run("click Simon_GameOver_Menu", "wait 0.6");
+		Assert.Equal(-10f, Y("GUI_GameOver_Simon"), 1);
+		Assert.Equal(4f, Y("TitleMenu"), 1);
+		Run("click Scoreboards_Button");
+		Assert.Equal(kept, Engine.Log.Contains("  LEADERBOARD_ID_SIMON: " + score));
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Theory]
+	[InlineData("flashing", true)]
+	[InlineData("playing", true)]
+	[InlineData("game over", false)]
+	public void TheMenuKeyQuitsToTheTitleMenuWhileTheCardsFlashOrDuringPlay(string when, bool quits)
+	{
+		Begin(1, 16);
+		Run("click SimonMode_Button", "wait 0.6", "click GUI_SimonSays_ReadyButton", "wait 0.6");
+		if (when != "flashing")
+			Run("wait 1", "tap TriggerPlane", "wait 0.3");
+		if (when == "game over")
+			Run("tap GreenBubble", "wait 3.5");
+		Run("key Menu");
+		if (quits)
+			Assert.Equal(0.4f, X("CoverScreen"), 1);
+		Run("wait 0.6");
+		Assert.Equal(quits ? 4f : 14f, Y("TitleMenu"), 1);
+		Assert.Empty(Bubbles());
+		Assert.Equal(quits ? 13.15f : 8.15f + 5f, Y("GUI_SimonSays"), 1);
+		Assert.Equal(quits ? -10f : 1f, Y("GUI_GameOver_Simon"), 1);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void TheSimonTutorialLeadsThroughItsSheetsToALevelOneRound()
+	{
+		Begin(1, 16);
+		Run("key r", "click SimonMode_Button", "wait 0.1");
+		Assert.NotNull(GameObject.Find("S_Tut_1(Clone)"));
+		Assert.NotNull(GameObject.Find("S_Tut_skip(Clone)"));
+		Assert.Equal(0.4f, X("CoverScreen"), 1);
+		Assert.Equal(7, Classic.gameMode);
+		for (int n = 1; n <= 7; n++)
+		{
+			Assert.NotNull(GameObject.Find("S_Tut_" + n + "(Clone)"));
+			Run("click S_Tut_" + n + "(Clone)", "wait 0.6");
+		}
+		Assert.Null(GameObject.Find("S_Tut_7(Clone)"));
+		Assert.Equal(0.3f, X("GUI_SimonSays_ReadyButton"), 1);
+
+		// A wrong colour brings sheet 701, whose click brings the ready button again.
+		Run("click GUI_SimonSays_ReadyButton");
+		Assert.Equal(new List<string> { "RedBubble", "GreenBubble" }, Watch(1.4));
+		Assert.Equal(7, Classic.gameMode);
+		Pop("GreenBubble");
+		Run("wait 0.6", "click S_Tut_701(Clone)", "wait 0.6");
+		Assert.Null(GameObject.Find("S_Tut_701(Clone)"));
+		Assert.Equal(0.3f, X("GUI_SimonSays_ReadyButton"), 1);
+
+		Run("click GUI_SimonSays_ReadyButton");
+		foreach (string tag in Watch(1.4))
+			Pop(tag);
+		Run("wait 0.6");
+		for (int n = 8; n <= 10; n++)
+		{
+			Assert.NotNull(GameObject.Find("S_Tut_" + n + "(Clone)"));
+			Run("click S_Tut_" + n + "(Clone)", "wait 0.6");
+		}
+		Assert.NotNull(GameObject.Find("S_Tut_11(Clone)"));
+		Run("click S_Tut_end(Clone)", "wait 0.6");
+		Assert.Empty(Engine.Active().FindAll(g => g.name.StartsWith("S_Tut_")));
+		Assert.Equal(1, PlayerPrefs.GetInt("FirstPlaySimon"));
+		Assert.Equal("Level: 1", Text("GUI_ReadyButton_text"));
+		Assert.Equal(0.3f, X("GUI_SimonSays_ReadyButton"), 1);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Theory]
+	[InlineData(2, true)]
+	[InlineData(4, false)]
+	public void TheSkipSheetEndsTheTutorialWhileSheetsOneToThreeAreUp(int sheet, bool offered)
+	{
+		Begin(0, 16);
+		Run("click SimonMode_Button", "wait 0.1");
+		for (int n = 1; n < sheet; n++)
+			Run("click S_Tut_" + n + "(Clone)", "wait 0.6");
+		Assert.Equal(offered, GameObject.Find("S_Tut_skip(Clone)") != null);
+		if (!offered)
+			return;
+		Run("click S_Tut_skip(Clone)", "wait 0.6");
+		Assert.Empty(Engine.Active().FindAll(g => g.name.StartsWith("S_Tut_")));
+		Assert.Equal(1, PlayerPrefs.GetInt("FirstPlaySimon"));
+		Assert.Equal(2, Classic.gameMode);
+		Assert.Equal(0.3f, X("GUI_SimonSays_ReadyButton"), 1);
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 }
