@@ -201,7 +201,6 @@ public class MenuTests
 		PlayerPrefs.SetInt("FirstPlay", 1);
 		PlayerPrefs.SetInt("HighScore2", best);
 		Play("load ClassicMode_5-3", "click ClassicMode_Button", "wait 65");
-		System.IO.File.WriteAllLines("/tmp/dbg6/log.txt", Engine.Log);
 		Play("click Classic_GameOver_Menu", "wait 1", "click Scoreboards_Button");
 		Assert.Equal(reported, Engine.Log.Contains("Score logged: 0"));
 		Assert.Equal(reported, Engine.Log.Contains("  LEADERBOARD_ID_CLASSIC: 0"));
