@@ -200,18 +200,16 @@ public class MenuTests
 		Commands.Start(480, 800);
 		PlayerPrefs.SetInt("FirstPlay", 1);
 		PlayerPrefs.SetInt("HighScore2", best);
-		Play("load ClassicMode_5-3", "click ClassicMode_Button", "wait 65");
-		Play("click Classic_GameOver_Menu", "wait 1", "click Scoreboards_Button");
+		Play("load ClassicMode_5-3", "click ClassicMode_Button", "wait 65", "click Classic_GameOver_Menu", "wait 1", "click Scoreboards_Button");
 		Assert.Equal(reported, Engine.Log.Contains("Score logged: 0"));
 		Assert.Equal(reported, Engine.Log.Contains("  LEADERBOARD_ID_CLASSIC: 0"));
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 
-	static T Own<T>(string name, GameObject parent = null) where T : Component
+	/// <summary>A script on an object of its own, with the GUIText the GUI scripts draw on.</summary>
+	static T Own<T>(string name) where T : Component
 	{
 		GameObject go = new GameObject(name);
-		if (parent != null)
-			go.transform.parent = parent.transform;
 		if (typeof(T) != typeof(GUIText))
 			go.AddComponent<GUIText>();
 		return go.AddComponent<T>();
