@@ -210,8 +210,7 @@ public class MenuTests
 	static T Own<T>(string name) where T : Component
 	{
 		GameObject go = new GameObject(name);
-		if (typeof(T) != typeof(GUIText))
-			go.AddComponent<GUIText>();
+		go.AddComponent<GUIText>();
 		return go.AddComponent<T>();
 	}
 
