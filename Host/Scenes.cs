@@ -112,9 +112,10 @@ public static class Scenes
 		simonTutObject.AddComponent<AudioSource>();
 		TutorialControllerSimon simonTut = simonTutObject.AddComponent<TutorialControllerSimon>();
 
-		// The cover takes the taps on the board while shown: in front of the bubbles, behind GUI and sheets.
+		// The cover takes the taps on the board while shown: in front of the bubbles, behind GUI and sheets;
+		// a trigger, as the sheets are, so that it stops no bubble.
 		GameObject coverObject = Make("CoverScreen", null, new Vector3(-10f, 4f, -4f));
-		Box(coverObject, 6f, 9.6f);
+		Box(coverObject, 6f, 9.6f, true);
 		CoverScreenCS cover = coverObject.AddComponent<CoverScreenCS>();
 		GameObject smoke = Make("SmokeEmitter", null, new Vector3(0.3f, 0f, 0f));
 		smoke.AddComponent<ParticleSystem>();
@@ -129,8 +130,9 @@ public static class Scenes
 		Box(Make("RightWall", null, new Vector3(3.3f, 4f, 0f), "rightWall"), 0.4f, 12f);
 		Box(Make("TopWall", null, new Vector3(0.3f, 8.8f, 0f), "topWall"), 7f, 0.4f);
 		Box(Make("BottomWall", null, new Vector3(0.3f, -1.5f, 0f), "bottomWall"), 7f, 0.6f, true);
-		Box(Make("LiveTrigger", null, new Vector3(0.3f, 3f, 0f), "LiveTrigger"), 6f, 0.2f, true);
-		Box(Make("DampenSpeed", null, new Vector3(0.3f, 0.8f, 0f), "DampenSpeed"), 6f, 0.4f, true);
+		// The triggers sit behind the bubbles, as the plane does, so that a tap on a bubble crossing them hits the bubble.
+		Box(Make("LiveTrigger", null, new Vector3(0.3f, 3f, 0f), "LiveTrigger"), 6f, 0.2f, true).center = new Vector3(0f, 0f, 1f);
+		Box(Make("DampenSpeed", null, new Vector3(0.3f, 0.8f, 0f), "DampenSpeed"), 6f, 0.4f, true).center = new Vector3(0f, 0f, 1f);
 
 		// Prefabs the games spawn.
 		GameObject splash = Prefab("splashAnim", Vector3.zero);
@@ -314,7 +316,7 @@ public static class Scenes
 		{
 			bool small = name.EndsWith("skip") || name.EndsWith("end");
 			GameObject sheet = Prefab(name, new Vector3(0.3f, small ? (name.EndsWith("skip") ? 0.4f : 1.4f) : 4.5f, small ? -6.5f : -6f));
-			Box(sheet, small ? 2f : 4f, small ? 0.6f : 3f);
+			Box(sheet, small ? 2f : 4f, small ? 0.6f : 3f, true);
 			sheet.AddComponent<T>();
 			return sheet;
 		}
@@ -374,12 +376,13 @@ public static class Scenes
 	static GameObject Bubble(string name, string tag, GameObject splash, bool simon)
 	{
 		GameObject bubble = Prefab(name, Vector3.zero, tag);
-		// Lifted a little less than gravity pulls, the bubbles rise through the LiveTrigger and drift back down.
+		// Lifted a little less than gravity pulls, the bubbles rise through the LiveTrigger to the top and drift back down
+		// over some ten seconds, so that the tutorial's bubbles last from its step 3 to its step 7.
 		Rigidbody body = bubble.AddComponent<Rigidbody>();
 		body.mass = 0.5f;
 		Box(bubble, 0.6f, 0.6f);
 		BubbleBehaviour_new behaviour = bubble.AddComponent<BubbleBehaviour_new>();
-		behaviour.speed = 4.3f;
+		behaviour.speed = 4.8f;
 		behaviour.splashAnim = splash;
 		if (simon)
 			bubble.AddComponent<BubbleBehaviour_ss>();
