@@ -199,7 +199,11 @@ namespace UnityEngine
 					map[c] = copy;
 				}
 			foreach (Transform child in source.transform.children)
-				Clone(child.gameObject, map).transform.parent = go.transform;
+			{
+				Transform copy = Clone(child.gameObject, map).transform;
+				copy.parent = go.transform;
+				copy.localPosition = child.localPosition;
+			}
 			return go;
 		}
 
