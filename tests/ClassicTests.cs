@@ -97,6 +97,9 @@ public class ClassicTests
 		Assert.Equal(0, G.Score);
 		Assert.Equal(-5.6f, GameObject.Find("GUI_GameOver_Classic").transform.position.y, 1);
 		Run("tap TriggerPlane", "wait 0.3", "tap " + new[] { "RedBubble", "GreenBubble", "BlueBubble" }.First(t => t != G.REQBUBBLE), "wait 4.5");
+		Assert.Equal(new[] { "Game Over!", "0", "60" }, new[] { "text_header", "text_score_total", "text_best" }.Select(Text));
+		Assert.Single(Engine.Log, "Score logged: 60");
+		Assert.DoesNotContain("Score logged: 0", Engine.Log);
 		Run("click Classic_GameOver_Menu", "wait 0.5");
 		Assert.Equal(0, G.gameMode);
 		Assert.Equal(4f, GameObject.Find("TitleMenu").transform.position.y, 1);
@@ -115,8 +118,10 @@ public class ClassicTests
 		Assert.Equal("5", Text("text_timer"));
 		Assert.Equal(Color.red, timer.GetComponent<TextMesh>().color);
 		Assert.Equal(new[] { "10secTimer", "5secTimer" }, Clips(timer).Distinct());
+		(G.Score, G.totalPopsInRound, G.Bonus) = (5, 3, 5);
 		Run("wait 5");
 		Assert.Equal(5, G.gameMode);
+		Assert.Equal(20, G.Score);
 		Assert.Equal("timeup", Clips(G.gameObject).Last());
 		Run("wait 4.5");
 		Assert.Equal("Time Is Up!", Text("text_header"));
@@ -160,11 +165,14 @@ public class ClassicTests
 		Assert.Equal(1, G.Bonus);
 		Assert.Equal(2, G.Score);
 		Assert.Contains("powerup", Clips(G.gameObject));
-		Assert.NotNull(GameObject.Find("multiplierSpriteNEW(Clone)"));
+		Assert.Equal(GameObject.Find("multiplierSpriteNEW(Clone)").transform.position + new Vector3(0f, -0.4f, 0f), GameObject.Find("text_multiplier").transform.position);
 		if (ability == "scoremultiply")
 		{
 			Assert.Equal("Score x3", Text("text_multiplier"));
 			Assert.Equal(3, G.scoreMultiplier);
+			Run("tap " + G.REQBUBBLE, "wait 0.1");
+			Assert.Equal(8, G.Score);
+			Assert.Equal("+6", Text("plusone(Clone)"));
 			Run("wait 7");
 			Assert.Equal(1, G.scoreMultiplier);
 		}
@@ -223,6 +231,72 @@ public class ClassicTests
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
 		Assert.Null(GameObject.Find("ClassicModepmf_Button"));
 		Assert.Null(GameObject.Find("C_Tut_13(Clone)"));
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Theory]
+	[InlineData("Red", "Blue", "PurpleBubble")]
+	[InlineData("Red", "Green", "YellowBubble")]
+	[InlineData("Blue", "Green", "CyanBubble")]
+	public void LiveBubblesThatMeetMergeIntoTheirMix(string a, string b, string mix)
+	{
+		Round(1);
+		BubbleBehaviour_new first = Bubble(a, -1f, 5f), second = Bubble(b, 1.5f, 5f);
+		second.transform.position = new Vector3(-0.7f, 5f, 0f);
+		Run("wait 0.04");
+		Assert.True(first == null && second == null);
+		Assert.Equal(1, Count(mix));
+		Assert.Equal(1, G.Score);
+		Assert.Single(Clips(G.gameObject), c => c.StartsWith("merge"));
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void WallsBounceStickAndRemoveBubbles()
+	{
+		Round(1);
+		BubbleBehaviour_new top = Bubble("Red", -1f, 8f), left = Bubble("Green", -2f, 5f), right = Bubble("Blue", 2.5f, 5f);
+		BubbleBehaviour_new below = Bubble("Green", 0.3f, -0.6f), outside = Bubble("Blue", -3.5f, 5f);
+		(top.rigidbody.velocity, below.transform.position) = (new Vector3(0f, 2f, 0f), new Vector3(0.3f, -1f, 0f));
+		(left.rigidbody.velocity, right.rigidbody.velocity, right.Sticky) = (new Vector3(-2f, 0f, 0f), new Vector3(2f, 0f, 0f), true);
+		Run("wait 0.3");
+		Assert.True(top.Sticky);
+		Assert.True(left.rigidbody.velocity.x > 0f && right.rigidbody.velocity.x == 0f);
+		Assert.True(below == null);
+		BubbleBehaviour_new touching = Bubble("Red", -1f, 6f);
+		touching.transform.position = top.transform.position - new Vector3(0f, 0.5f, 0f);
+		Run("wait 0.04");
+		Assert.True(touching.Sticky);
+		Run("wait 5");
+		Assert.True(outside == null);
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void TheSkipSheetEndsTheTutorialIntoARound()
+	{
+		Commands.Start(480, 800);
+		Run("click ClassicMode_Button", "wait 1", "click C_Tut_1(Clone)", "wait 0.6", "click C_Tut_skip(Clone)", "wait 0.5");
+		Assert.Equal(1, G.gameMode);
+		Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
+		Assert.Null(GameObject.Find("ClassicModepmf_Button"));
+		Assert.DoesNotContain(Engine.Active(), o => o.name.StartsWith("C_Tut_"));
+		Assert.Equal(-10f, GameObject.Find("CoverScreen").transform.position.x);
+		Run("tap TriggerPlane", "wait 0.1");
+		Assert.Equal(3, Engine.Active().Count(o => o.GetComponent<BubbleBehaviour_new>() != null));
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void ABubbleCrossingTheBoardsTriggersCanStillBeTapped()
+	{
+		Round(1);
+		Bubble("Green", 0.3f, 3f);
+		Run("tap GreenBubble", "wait 0.1");
+		Assert.Equal(2, G.Score);
+		Bubble("Red", -1f, 0.8f);
+		Run("tap RedBubble", "wait 0.1");
+		Assert.Equal(4, G.Score);
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 }

@@ -161,6 +161,11 @@ namespace UnityEngine
 				}
 				else
 				{
+					// A body that touches a collider with none has stopped against it before it hears of it.
+					if (b.rigidbody == null)
+						a.rigidbody.velocity = Vector3.zero;
+					if (a.rigidbody == null)
+						b.rigidbody.velocity = Vector3.zero;
 					Engine.Message(a.gameObject, "OnCollisionEnter", new Collision(b));
 					Engine.Message(b.gameObject, "OnCollisionEnter", new Collision(a));
 				}
