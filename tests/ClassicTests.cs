@@ -33,7 +33,7 @@ public class ClassicTests
 		Run("click ClassicMode_Button", "wait 0.5");
 	}
 
-	/// <summary>A bubble of the prefab named, placed live at x, y with no speed; its Start has run.</summary>
+	/// <summary>A bubble of the prefab named, placed live at x, y, at rest and hovering; its Start has run.</summary>
 	static BubbleBehaviour_new Bubble(string prefab, float x, float y)
 	{
 		TriggerPlaneSScontrol plane = GameObject.FindWithTag("touchTriggerPlane").GetComponent<TriggerPlaneSScontrol>();
