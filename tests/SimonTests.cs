@@ -77,7 +77,7 @@ public class SimonTests
 	[Fact]
 	public void ASimonRoundIsWonAndTheNextLevelFlashesTheSequenceWithOneCardMore()
 	{
-		Begin(1, 16);
+		Begin(1, 5);
 		Run("click SimonMode_Button", "wait 0.3");
 		Assert.Equal("Level: 1", Text("GUI_ReadyButton_text"));
 		Assert.True(Y("TitleMenu") > 13f);
@@ -129,7 +129,7 @@ public class SimonTests
 	[Fact]
 	public void AWrongColourEndsTheGameWithItsReasonScoreAndPanelAndRetryStartsAgain()
 	{
-		Begin(1, 16);
+		Begin(1, 5);
 		Run("click SimonMode_Button", "wait 0.6", "click GUI_SimonSays_ReadyButton");
 		List<string> seq = Watch(1.4);
 		Pop(Other(seq[0]));
@@ -196,7 +196,7 @@ public class SimonTests
 	[InlineData("game over", false)]
 	public void TheMenuKeyQuitsToTheTitleMenuWhileTheCardsFlashOrDuringPlay(string when, bool quits)
 	{
-		Begin(1, 16);
+		Begin(1, 5);
 		Run("click SimonMode_Button", "wait 0.6", "click GUI_SimonSays_ReadyButton", "wait 0.6");
 		if (when != "flashing")
 			Run("wait 1", "tap TriggerPlane", "wait 0.3");
@@ -216,7 +216,7 @@ public class SimonTests
 	[Fact]
 	public void TheSimonTutorialLeadsThroughItsSheetsToALevelOneRound()
 	{
-		Begin(1, 16);
+		Begin(1, 5);
 		Run("key r", "click SimonMode_Button", "wait 0.1");
 		Assert.NotNull(GameObject.Find("S_Tut_1(Clone)"));
 		Assert.NotNull(GameObject.Find("S_Tut_skip(Clone)"));
