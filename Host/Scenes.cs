@@ -97,20 +97,12 @@ public static class Scenes
 		sizeText.AddComponent<CameraScript>();
 
 		// Classic_gameControl starts first: the GUI scripts read its aRatio in their own Start.
-		GameObject gc = Make("GameController", null, Vector3.zero, "GameController");
-		gc.AddComponent<AudioSource>();
-		Classic_gameControl cgc = gc.AddComponent<Classic_gameControl>();
-		GoogleSocialController social = gc.AddComponent<GoogleSocialController>();
-		GameObject tutObject = Make("TutorialController", null, Vector3.zero, "TutorialController");
-		tutObject.AddComponent<AudioSource>();
-		TutorialController tut = tutObject.AddComponent<TutorialController>();
-		GameObject simonObject = Make("SimonController", null, Vector3.zero, "SimonController");
-		simonObject.AddComponent<AudioSource>();
-		Simon_gameControl simon = simonObject.AddComponent<Simon_gameControl>();
-		SimonGC_JSinterface iface = simonObject.AddComponent<SimonGC_JSinterface>();
-		GameObject simonTutObject = Make("SimonTutControl", null, Vector3.zero, "SimonTutControl");
-		simonTutObject.AddComponent<AudioSource>();
-		TutorialControllerSimon simonTut = simonTutObject.AddComponent<TutorialControllerSimon>();
+		Classic_gameControl cgc = Controller<Classic_gameControl>("GameController");
+		GoogleSocialController social = cgc.gameObject.AddComponent<GoogleSocialController>();
+		TutorialController tut = Controller<TutorialController>("TutorialController");
+		Simon_gameControl simon = Controller<Simon_gameControl>("SimonController");
+		SimonGC_JSinterface iface = simon.gameObject.AddComponent<SimonGC_JSinterface>();
+		TutorialControllerSimon simonTut = Controller<TutorialControllerSimon>("SimonTutControl");
 
 		// The cover takes the taps on the board while shown: in front of the bubbles, behind GUI and sheets;
 		// a trigger, as the sheets are, so that it stops no bubble.
@@ -346,6 +338,14 @@ public static class Scenes
 		(simon.obj_AdMob, simon.obj_GameOverReason, simon.BubbleKillCollider, simon.aud_EndLevelDing, simon.aud_lose) = (ads, reasonSimon, killer, Clip("EndLevelDing"), Clip("lose"));
 		(simon.obj_GooglePlay, simon.obj_TutCtrlSimon, simon.LevelText) = (social, simonTut, level);
 		(iface.obj_ClassicGC, iface.obj_TitleScreen) = (cgc, title);
+	}
+
+	/// <summary>A controller object, tagged with its name, with its sound source.</summary>
+	static T Controller<T>(string name) where T : Component
+	{
+		GameObject go = Make(name, null, Vector3.zero, name);
+		go.AddComponent<AudioSource>();
+		return go.AddComponent<T>();
 	}
 
 	static GUIScript ClassicText(string name, GameObject panel, Vector3 local, Classic_gameControl cgc)
