@@ -249,8 +249,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner) => routines.ForEach(c => c.done |= c.owner == owner);
-
 		static void Advance(Coroutine c)
 		{
 			try
@@ -394,10 +392,7 @@ namespace UnityEngine
 					invocations.Remove(i);
 				else if (i.due <= now)
 				{
-					if (i.rate < 0)
-						invocations.Remove(i);
-					else
-						i.due += Math.Max(i.rate, FixedStep);
+					i.due += Math.Max(i.rate, FixedStep);
 					Call(i.owner, i.method, null, false);
 				}
 			Each("LateUpdate");

@@ -189,9 +189,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
-
 		public Vector3 eulerAngles
 		{
 			get => rotation.eulerAngles;
@@ -220,8 +217,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => Engine.StopCoroutines(this);
-		public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time, -1f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Invoke(this, methodName, time, repeatRate);
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public bool useGravity = true;
 		public float mass = 1f;
-		public float drag;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force / mass * (mode == ForceMode.Impulse ? 1f : Time.fixedDeltaTime);
 		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
@@ -125,7 +124,6 @@ namespace UnityEngine
 					continue;
 				if (body.useGravity)
 					body.velocity += gravity * dt;
-				body.velocity *= System.Math.Max(0f, 1f - body.drag * dt);
 				go.transform.position += body.velocity * dt;
 				go.transform.eulerAngles += body.angularVelocity * (dt * Mathf.Rad2Deg);
 				BoxCollider own = go.GetComponent<BoxCollider>();

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float deltaTime => Engine.FixedStep;
 		public static float fixedDeltaTime => Engine.FixedStep;
 		public static float time => (float)(Engine.frameCount * (double)Engine.FixedStep);
-		public static int frameCount => Engine.frameCount;
 	}
 
 	public static class Screen
@@ -29,7 +28,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -43,7 +41,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition = new Vector3(-10000f, -10000f, 0f);
 		public static Touch[] touches = new Touch[0];
 
-		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
 		public static bool GetKeyDown(string name) => keysDown.Contains(name.ToLowerInvariant());
 		public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString());
