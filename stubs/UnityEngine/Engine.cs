@@ -160,7 +160,7 @@ namespace UnityEngine
 			if (c is MonoBehaviour b && !b.awoken)
 			{
 				b.awoken = true;
-				Call(b, "Awake", null, false);
+				Call(b, "Awake", null);
 			}
 		}
 
@@ -168,9 +168,8 @@ namespace UnityEngine
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			GameObject clone = Clone(source, map);
+			GameObject clone = Clone(source, map, null);
 			clone.name = source.name + "(Clone)";
-			clone.transform.parent = null;
 			clone.transform.localPosition = position ?? source.transform.position;
 			clone.transform.rotation = rotation ?? source.transform.rotation;
 			foreach (KeyValuePair<Object, Object> pair in map)
@@ -183,11 +182,12 @@ namespace UnityEngine
 			return original is GameObject ? clone : map[original];
 		}
 
-		static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
+		static GameObject Clone(GameObject source, Dictionary<Object, Object> map, Transform parent)
 		{
 			GameObject go = new GameObject(source.name, false) { tag = source.tag, activeSelf = source.activeSelf };
 			map[source] = go;
 			map[source.transform] = go.transform;
+			go.transform.parent = parent;
 			go.transform.localPosition = source.transform.localPosition;
 			go.transform.localScale = source.transform.localScale;
 			go.transform.rotation = source.transform.rotation;
@@ -199,11 +199,7 @@ namespace UnityEngine
 					map[c] = copy;
 				}
 			foreach (Transform child in source.transform.children)
-			{
-				Transform copy = Clone(child.gameObject, map).transform;
-				copy.parent = go.transform;
-				copy.localPosition = child.localPosition;
-			}
+				Clone(child.gameObject, map, go.transform);
 			return go;
 		}
 
@@ -276,7 +272,7 @@ namespace UnityEngine
 		static bool Alive(MonoBehaviour b) => !b.destroyed && !b.gameObject.destroyed && b.gameObject.activeInHierarchy;
 
 		/// <summary>Calls a message on one behaviour, whatever its access; an IEnumerator result runs as a coroutine.</summary>
-		internal static bool Call(MonoBehaviour b, string name, object value, bool hasValue)
+		internal static bool Call(MonoBehaviour b, string name, object value)
 		{
 			MethodInfo m = Method(b.GetType(), name);
 			if (m == null)
@@ -284,10 +280,8 @@ namespace UnityEngine
 			try
 			{
 				ParameterInfo[] ps = m.GetParameters();
-				object[] args = ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) };
-				if (ps.Length > 0 && !hasValue && value == null && ps[0].ParameterType.IsValueType)
-					args[0] = Activator.CreateInstance(ps[0].ParameterType);
-				object result = m.Invoke(b, args);
+				// A null reaches a value-type parameter as its default, as reflection passes it.
+				object result = m.Invoke(b, ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) });
 				if (result is IEnumerator routine)
 					StartCoroutine(b, routine);
 			}
@@ -321,7 +315,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour b && b.enabled && Alive(b))
-					Call(b, name, value, true);
+					Call(b, name, value);
 		}
 
 		internal static void SendMessage(GameObject go, string name, object value, bool broadcast)
@@ -336,7 +330,7 @@ namespace UnityEngine
 			if (go.activeInHierarchy)
 				foreach (Component c in go.components.ToArray())
 					if (c is MonoBehaviour b && !b.destroyed)
-						received |= Call(b, name, value, value != null);
+						received |= Call(b, name, value);
 			if (broadcast)
 				foreach (Transform child in go.transform.children.ToArray())
 					received |= Deliver(child.gameObject, name, value, true);
@@ -357,7 +351,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.started && Alive(b) && b.enabled)
-					Call(b, message, null, false);
+					Call(b, message, null);
 		}
 
 		/// <summary>Runs one frame.</summary>
@@ -371,7 +365,7 @@ namespace UnityEngine
 					if (!b.started && b.awoken && Alive(b))
 					{
 						b.started = again = true;
-						Call(b, "Start", null, false);
+						Call(b, "Start", null);
 					}
 			}
 			Each("FixedUpdate");
@@ -393,7 +387,7 @@ namespace UnityEngine
 				else if (i.due <= now)
 				{
 					i.due += Math.Max(i.rate, FixedStep);
-					Call(i.owner, i.method, null, false);
+					Call(i.owner, i.method, null);
 				}
 			Each("LateUpdate");
 			Each("OnGUI");
