@@ -376,7 +376,7 @@ namespace UnityEngine
 			Each("Update");
 			double now = frameCount * (double)FixedStep + 1e-6;
 			foreach (Coroutine c in routines.ToArray())
-				if (!c.done && (!Alive(c.owner) || c.owner == null))
+				if (!c.done && !Alive(c.owner))
 					c.done = true;
 				else if (!c.done && c.resumeFrame <= frameCount && c.resumeAt <= now && (c.waitFor == null || c.waitFor.done))
 					Advance(c);
