@@ -223,14 +223,27 @@ public class ClassicTests
 		Run("click C_Tut_8(Clone)", "wait 0.6", "click C_Tut_9(Clone)", "wait 0.6", "click C_Tut_10(Clone)", "wait 0.6", "click C_Tut_11(Clone)", "wait 0.6");
 		Assert.Equal(1101, Tut.tutStep);
 		Run("click C_Tut_1101(Clone)");
-		for (int i = 0; i < 12 && Tut.tutStep == 1101; i++)
-			Run("tap TriggerPlane", "wait 1.5");
+		// Two mixed bubbles made in one step bring a single step-12 sheet.
+		BubbleBehaviour_new[] pairs = { Bubble("Red", -2f, 5f), Bubble("Green", -1f, 7f), Bubble("Blue", 1f, 5f), Bubble("Green", 2f, 7f) };
+		(pairs[1].transform.position, pairs[3].transform.position) = (new Vector3(-1.7f, 5f, 0f), new Vector3(1.3f, 5f, 0f));
+		Run("wait 0.6");
 		Assert.Equal(12, Tut.tutStep);
-		Run("wait 0.5", "click C_Tut_12(Clone)", "wait 0.6", "click C_Tut_end(Clone)", "wait 0.5");
+		Assert.Single(Engine.Active(), o => o.name == "C_Tut_12(Clone)");
+		Run("click C_Tut_12(Clone)", "wait 0.6", "click C_Tut_end(Clone)", "wait 0.5");
 		Assert.Equal(1, G.gameMode);
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
 		Assert.Null(GameObject.Find("ClassicModepmf_Button"));
-		Assert.Null(GameObject.Find("C_Tut_13(Clone)"));
+		Assert.DoesNotContain(Engine.Active(), o => o.name.StartsWith("C_Tut_"));
+		Assert.Equal(0, Engine.ExceptionCount);
+	}
+
+	[Fact]
+	public void BubblesLaunchedInPlayKnockTogetherAndMerge()
+	{
+		Round(1);
+		for (int i = 0; i < 15 && Count("CyanBubble") + Count("YellowBubble") + Count("PurpleBubble") == 0; i++)
+			Run("tap TriggerPlane", "wait 0.7");
+		Assert.True(Count("CyanBubble") + Count("YellowBubble") + Count("PurpleBubble") > 0);
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 

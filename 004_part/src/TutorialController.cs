@@ -319,8 +319,11 @@ public class TutorialController : MonoBehaviour
 
 	public virtual void Step11()
 	{
-		step11Action = false;
-		TutorialSheetAnim(12, false);
+		if (step11Action)
+		{
+			step11Action = false;
+			TutorialSheetAnim(12, false);
+		}
 	}
 
 	public virtual void SkipTutorial()

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Unity engine: plain physics. Rigidbodies are integrated at each fixed step;
  * box colliders overlap in x and y; the start of an overlap sends OnTriggerEnter when either side
- * is a trigger, else OnCollisionEnter, and a rigidbody stops against a collider that has none.
+ * is a trigger, else OnCollisionEnter; a rigidbody stops against a collider that has none, and two
+ * rigidbodies knock each other aside as balls.
  * Raycasts go along +z and return the collider nearest the camera.
  */
 using System.Collections.Generic;
@@ -113,6 +114,27 @@ namespace UnityEngine
 
 		internal static void Reset() => touching.Clear();
 
+		/// <summary>Two bodies meet as equal balls, the box's width their diameter: each moves out by half the
+		/// overlap along the line between their centres, and, when closing, they swap their speeds along it.</summary>
+		static void Knock(BoxCollider a, BoxCollider b)
+		{
+			Vector3 d = (b.transform.position + b.center) - (a.transform.position + a.center);
+			d.z = 0f;
+			float distance = d.magnitude, overlap = (a.size.x + b.size.x) / 2f - distance;
+			if (overlap <= 0f)
+				return;
+			Vector3 n = distance > 0f ? d / distance : new Vector3(1f, 0f, 0f);
+			a.transform.position -= n * (overlap / 2f);
+			b.transform.position += n * (overlap / 2f);
+			Vector3 v = a.rigidbody.velocity - b.rigidbody.velocity;
+			float closing = v.x * n.x + v.y * n.y;
+			if (closing > 0f)
+			{
+				a.rigidbody.velocity -= n * closing;
+				b.rigidbody.velocity += n * closing;
+			}
+		}
+
 		internal static void Step()
 		{
 			float dt = Time.fixedDeltaTime;
@@ -126,16 +148,18 @@ namespace UnityEngine
 					body.velocity += gravity * dt;
 				go.transform.position += body.velocity * dt;
 				go.transform.eulerAngles += body.angularVelocity * (dt * Mathf.Rad2Deg);
-				BoxCollider own = go.GetComponent<BoxCollider>();
-				if (own == null || own.isTrigger)
-					continue;
+			}
+			List<BoxCollider> balls = colliders.FindAll(c => !c.isTrigger && c.rigidbody != null);
+			for (int i = 0; i < balls.Count; i++)
+				for (int j = i + 1; j < balls.Count; j++)
+					Knock(balls[i], balls[j]);
+			foreach (BoxCollider own in balls)
 				foreach (BoxCollider wall in colliders)
 					if (!wall.isTrigger && wall.rigidbody == null && own.Overlaps(wall, 0f))
 					{
 						own.PushOutOf(wall);
-						body.velocity = Vector3.zero;
+						own.rigidbody.velocity = Vector3.zero;
 					}
-			}
 			HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
 			List<(BoxCollider, BoxCollider)> begun = new List<(BoxCollider, BoxCollider)>();
 			for (int i = 0; i < colliders.Count; i++)
