@@ -33,7 +33,7 @@ public class CameraScript : MonoBehaviour {
             ChangeCameraOrthoSize(3.6f);
         } else if (aRatio == "0.60") {
             ChangeCameraOrthoSize(4.6f);
-        } else if (aRatio == "0.62") {
+        } else if (aRatio == "0.62" || aRatio == "0.63") {
             ChangeCameraOrthoSize(4.3f);
         } else if (aRatio == "0.56") {
             Application.LoadLevel("ClassicMode_16-9");
