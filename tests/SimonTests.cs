@@ -157,6 +157,10 @@ public class SimonTests
 		Assert.Equal(0.3f, X("GUI_SimonSays_ReadyButton"), 1);
 		Run("click GUI_SimonSays_ReadyButton");
 		Assert.Equal(2, Watch(1.4).Count);
+		GUI_GameOver_Simon_Anim panel = GameObject.Find("GUI_GameOver_Simon").GetComponent<GUI_GameOver_Simon_Anim>();
+		panel.StartCoroutine(panel.MoveGameOverMenu("resetpos"));
+		Run("wait 0.2");
+		Assert.Equal(new Vector3(0.35f, -10f, -5f), panel.transform.position);
 		Assert.Equal(0, Engine.ExceptionCount);
 	}
 

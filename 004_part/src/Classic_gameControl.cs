@@ -203,7 +203,7 @@ public class Classic_gameControl : MonoBehaviour
 			{
 				if (Input.touches[i].phase == TouchPhase.Began)
 				{
-					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(0).position), out hit, (float)1000))
+					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit, (float)1000))
 					{
 						touchObject = hit.collider.gameObject;
 					}
@@ -227,7 +227,7 @@ public class Classic_gameControl : MonoBehaviour
 					
 					runTouchTimer = false;
 					hitValidTarget = false;
-					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(0).position), out hit2, (float)90))
+					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit2, (float)90))
 					{
 						gameObject3 = hit2.collider.gameObject;
 					}
@@ -324,10 +324,10 @@ public class Classic_gameControl : MonoBehaviour
 		{
 			if (obj_TutCtrl.tutStep == 4 && tutCountN1 == 0 && GameObject.Find("C_Tut_4(Clone)") == null)
 			{
-				tutCountN++;
 				bool flag = TagCheck(id2.collider.gameObject.tag);
 				if (flag == true)
 				{
+					tutCountN1++;
 					Instantiate(plusone, id2.transform.position, id2.transform.rotation);
 					StartCoroutine(obj_TutCtrl.Step4(true));
 				}
@@ -474,7 +474,7 @@ public class Classic_gameControl : MonoBehaviour
 	{
 		float x = 1.5f;
 		float y = 1.2f;
-		int endGameMultiplier = 1;
+		float endGameMultiplier = 1;
 		if (gameMode == 1)
 		{
 			if (reason == "quit")
@@ -500,13 +500,13 @@ public class Classic_gameControl : MonoBehaviour
 			obj_AdMob.RefreshAd();
 			if (EndGameReason == "timeup")
 			{
-				endGameMultiplier = (int)x;
+				endGameMultiplier = x;
 			}
 			else if (EndGameReason == "mismatch")
 			{
-				endGameMultiplier = (int)y;
+				endGameMultiplier = y;
 			}
-			Score = (int)((float)Score * (Mathf.Round((float)(totalPopsInRound / 3)) + 1) * (Mathf.Round((float)(Bonus / 3)) + 1) * Mathf.Round((float)endGameMultiplier));
+			Score = (int)((float)Score * (Mathf.Round((float)(totalPopsInRound / 3)) + 1) * (Mathf.Round((float)(Bonus / 3)) + 1) * endGameMultiplier);
 			if (Score >= HighScore)
 			{
 				PlayerPrefs.SetInt("HighScore2", Score);

@@ -62,6 +62,7 @@ public class GUI_GameOver_Simon_Anim : MonoBehaviour {
 			StartCoroutine_Auto (obj_TitleScreen.MoveMenu ("endmem"));
 		} else if ((RuntimeServices.EqualityOperator (action, "resetpos"))) {
 			ResetPosition ();
+			yield break;
 		}
 		if ((!RuntimeServices.EqualityOperator (action, "resetpos"))) {
 			audio.PlayOneShot (aud_menuwhoosh);
