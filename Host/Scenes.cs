@@ -262,6 +262,7 @@ public static class Scenes
 		simonOverScript.obj_GUIBest = SimonOverText("text_Best", 5f);
 		simonOverScript.obj_GUILvlAch = SimonOverText("text_Level", 4f);
 		simonOverScript.obj_GUItPopped = SimonOverText("text_tPopped", 3f);
+		simonOverScript.obj_GUITime = SimonOverText("text_Time", 2f);
 		void SimonButton(GameObject button)
 		{
 			Box(button, 1.6f, 0.8f);

@@ -289,7 +289,7 @@ public class ClassicTests
 	public void TheSkipSheetEndsTheTutorialIntoARound()
 	{
 		Commands.Start(480, 800);
-		Run("click ClassicMode_Button", "wait 1", "click C_Tut_1(Clone)", "wait 0.6", "click C_Tut_skip(Clone)", "wait 0.5");
+		Run("click ClassicMode_Button", "wait 1", "click C_Tut_1(Clone)", "click C_Tut_skip(Clone)", "wait 0.6");
 		Assert.Equal(1, G.gameMode);
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstPlay"));
 		Assert.Null(GameObject.Find("ClassicModepmf_Button"));

@@ -62,8 +62,8 @@ public class MenuTests
 	public void TheLeaderboardsListTheGameOverScores()
 	{
 		Commands.Start(480, 800);
-		Play("wait 0.02");
-		Assert.Equal(new[] { "PlayGamesPlatform activated", "Authenticate called, userAuthenticated: True" }, Engine.Log.Skip(1).Take(2));
+		Play("click Scoreboards_Button");
+		Assert.Equal(new[] { "PlayGamesPlatform activated", "PlayGamesPlatform activated", "Authenticate called, userAuthenticated: True", "[Leaderboards]" }, Engine.Log.Skip(1));
 		PlayerPrefs.SetInt("FirstPlay", 1);
 		PlayerPrefs.SetInt("FirstPlaySimon", 1);
 		Play("load ClassicMode_5-3", "click ClassicMode_Button", "wait 65");
@@ -75,7 +75,7 @@ public class MenuTests
 		int activated = Count("PlayGamesPlatform activated");
 		Play("click Simon_GameOver_Menu", "wait 1", "click Scoreboards_Button", "click Scoreboards_Button");
 		Assert.Equal(activated + 1, Count("PlayGamesPlatform activated"));
-		Assert.Equal(2, Count("[Leaderboards]"));
+		Assert.Equal(3, Count("[Leaderboards]"));
 		Assert.Equal(2, Count("  LEADERBOARD_ID_CLASSIC: 0"));
 		Assert.Equal(2, Count("  LEADERBOARD_ID_SIMON: " + Simon.score));
 		Assert.True(Social.localUser.authenticated);

@@ -149,7 +149,7 @@ public class SimonTests
 		Run("wait 2.6");
 		Assert.Equal(10f, simon.obj_GameOverReason.transform.position.x, 1);
 		Assert.Equal(1f, Y("GUI_GameOver_Simon"), 1);
-		Assert.Equal(new[] { "0", "0", "1", "0" }, new[] { Text("text_Score"), Text("text_Best"), Text("text_Level"), Text("text_tPopped") });
+		Assert.Equal(new[] { "0", "0", "1", "0", simon.time.ToString() }, new[] { Text("text_Score"), Text("text_Best"), Text("text_Level"), Text("text_tPopped"), Text("text_Time") });
 
 		Run("click Simon_GameOver_Retry", "wait 0.6");
 		Assert.Equal(-10f, Y("GUI_GameOver_Simon"), 1);
@@ -267,9 +267,9 @@ public class SimonTests
 	public void TheSkipSheetEndsTheTutorialWhileSheetsOneToThreeAreUp(int sheet, bool offered)
 	{
 		Begin(0, 16);
-		Run("click SimonMode_Button", "wait 0.1");
+		Run("click SimonMode_Button");
 		for (int n = 1; n < sheet; n++)
-			Run("click S_Tut_" + n + "(Clone)", "wait 0.6");
+			Run("wait 0.6", "click S_Tut_" + n + "(Clone)");
 		Assert.Equal(offered, GameObject.Find("S_Tut_skip(Clone)") != null);
 		if (!offered)
 			return;

@@ -43,6 +43,7 @@ public class SimonGameOverGUIScript : MonoBehaviour
             obj_GUIBest.UpdateGUIText(score, best, lvlAch, tPopped, time);
             obj_GUILvlAch.UpdateGUIText(score, best, lvlAch, tPopped, time);
             obj_GUItPopped.UpdateGUIText(score, best, lvlAch, tPopped, time);
+            obj_GUITime.UpdateGUIText(score, best, lvlAch, tPopped, time);
 
         }//If game obj name = GUI_GameOver_Simon end
 
@@ -56,6 +57,7 @@ public class SimonGameOverGUIScript : MonoBehaviour
             obj_GUIBest.ClearDict();
             obj_GUILvlAch.ClearDict();
             obj_GUItPopped.ClearDict();
+            obj_GUITime.ClearDict();
         }//If game obj name = GUI_GameOver_Simon
     }//ClearDicts End
 
@@ -68,6 +70,7 @@ public class SimonGameOverGUIScript : MonoBehaviour
         GUIDict.Add("text_Best", best);
         GUIDict.Add("text_Level", lvlAch);
         GUIDict.Add("text_tPopped", tPopped);
+        GUIDict.Add("text_Time", time);
 
         foreach (KeyValuePair<string, int> pair in GUIDict) {
             string key = pair.Key;

@@ -1,7 +1,7 @@
 /*
  * Title-screen click handler: the Simon mode button restarts the game and shows the ready button
  * unless firstTimeSimon is 0. The scoreboards button activates Google Play Games once, requests
- * sign-in and opens the leaderboard UI.
+ * sign-in until it succeeds and opens the leaderboard UI once signed in.
  */
 using UnityEngine;
 
@@ -44,14 +44,16 @@ public class TitleScreenScriptCS : MonoBehaviour
                 }//If not showActive end
 
                 if (authenticated == false){
-                    // authenticated is set only to false in this script, so every click requests
-                    // sign-in, and the callback does nothing with success.
+                    // Sign-in is requested until it succeeds; the leaderboard UI opens once it has.
                     Social.localUser.Authenticate((bool success) => {
+                        authenticated = success;
+                        if (success){
+                            Social.ShowLeaderboardUI();
+                        }
                     });
+                } else {
+                    Social.ShowLeaderboardUI();
                 }
-                // The leaderboard UI is requested at once, without waiting for the sign-in
-                // callback.
-                Social.ShowLeaderboardUI();
 
             } //ElseIf name = x end
         } //If mouse input pressed end

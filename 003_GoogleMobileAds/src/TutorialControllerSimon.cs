@@ -155,8 +155,8 @@ public class TutorialControllerSimon : MonoBehaviour {
     }
 
     /// <summary>
-    /// Calls back with the same step after the delay; Unity stops the coroutine if this object is
-    /// destroyed or deactivated first.
+    /// Calls back with the same step after the delay; SkipTut stops the coroutine, and Unity does
+    /// if this object is destroyed or deactivated first.
     /// </summary>
     private IEnumerator TutSheetInstDelay(int step) {
         yield return new WaitForSeconds(0.5f);
@@ -195,6 +195,7 @@ public class TutorialControllerSimon : MonoBehaviour {
     }
 
     public void SkipTut() {
+        StopAllCoroutines();
         PlayerPrefs.SetInt("FirstPlaySimon", 1);
 
         obj_SGC.UpdateFirstPlay();

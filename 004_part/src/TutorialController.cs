@@ -328,6 +328,7 @@ public class TutorialController : MonoBehaviour
 
 	public virtual void SkipTutorial()
 	{
+		StopAllCoroutines();
 		PlayerPrefs.SetInt("FirstPlay", 1);
 		StartCoroutine_Auto(obj_CGC.obj_GUIClassic.MoveMenu("resetpos"));
 		obj_CGC.UpdateFirstPlay();

@@ -245,6 +245,8 @@ namespace UnityEngine
 			return c;
 		}
 
+		internal static void StopCoroutines(MonoBehaviour owner) => routines.ForEach(c => c.done |= c.owner == owner);
+
 		static void Advance(Coroutine c)
 		{
 			try
@@ -391,6 +393,7 @@ namespace UnityEngine
 				}
 			Each("LateUpdate");
 			Each("OnGUI");
+			Social.EndFrame();
 			foreach (Object o in toDestroy.ToArray())
 				if (o is GameObject go)
 					Remove(go);

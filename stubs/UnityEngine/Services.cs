@@ -101,13 +101,15 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// The social platform, local: sign-in always succeeds, reported scores are kept per board, and
-	/// the leaderboard UI logs each board's scores, best first.
+	/// The social platform, local: sign-in always succeeds, at the end of the frame it is asked in;
+	/// reported scores are kept per board, and the leaderboard UI logs each board's scores, best
+	/// first, once signed in.
 	/// </summary>
 	public static class Social
 	{
 		internal static readonly Dictionary<string, List<long>> boards = new Dictionary<string, List<long>>();
 		static readonly LocalUser user = new LocalUser();
+		static readonly List<Action<bool>> signIns = new List<Action<bool>>();
 
 		public static ILocalUser localUser => user;
 
@@ -126,6 +128,11 @@ namespace UnityEngine
 
 		public static void ShowLeaderboardUI()
 		{
+			if (!user.authenticated)
+			{
+				Engine.Write("[Leaderboards] not signed in");
+				return;
+			}
 			Engine.Write("[Leaderboards]");
 			foreach (KeyValuePair<string, List<long>> board in boards)
 			{
@@ -139,17 +146,25 @@ namespace UnityEngine
 		{
 			boards.Clear();
 			user.authenticated = false;
+			signIns.Clear();
+		}
+
+		internal static void EndFrame()
+		{
+			Action<bool>[] waiting = signIns.ToArray();
+			signIns.Clear();
+			foreach (Action<bool> callback in waiting)
+			{
+				user.authenticated = true;
+				callback(true);
+			}
 		}
 
 		sealed class LocalUser : ILocalUser
 		{
 			public bool authenticated { get; set; }
 
-			public void Authenticate(Action<bool> callback)
-			{
-				authenticated = true;
-				callback(true);
-			}
+			public void Authenticate(Action<bool> callback) => signIns.Add(callback);
 		}
 	}
 }
