@@ -101,7 +101,7 @@ public class BubbleBehaviour_new : MonoBehaviour
 		Sticky = false;
 		// Calls setLoop(1) on the child component at spawn; wall bounces and sticky checks make
 		// the same call.
-		o aniScript = (o)GetComponentInChildren(typeof(o));
+		BubbleAnimScript aniScript = (BubbleAnimScript)GetComponentInChildren(typeof(BubbleAnimScript));
 		aniScript.setLoop(1);
 		speedDampThreshold = true;
 		StartCoroutine(SpeedThresholdTrigger());
@@ -217,7 +217,7 @@ public class BubbleBehaviour_new : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision col)
 	{
-		o aniScript = (o)GetComponentInChildren(typeof(o));
+		BubbleAnimScript aniScript = (BubbleAnimScript)GetComponentInChildren(typeof(BubbleAnimScript));
 		// Bubbles that are not yet live neither bounce nor merge.
 		if (!liveActive)
 		{
@@ -464,7 +464,7 @@ public class BubbleBehaviour_new : MonoBehaviour
 	/// </summary>
 	public virtual void CheckOtherSticky(Collision col)
 	{
-		o aniScript = (o)GetComponentInChildren(typeof(o));
+		BubbleAnimScript aniScript = (BubbleAnimScript)GetComponentInChildren(typeof(BubbleAnimScript));
 		bool sticky = ((BubbleBehaviour_new)col.gameObject.GetComponent(typeof(BubbleBehaviour_new))).Sticky;
 		if (!Sticky)
 		{

@@ -389,7 +389,7 @@ public static class Scenes
 			bubble.AddComponent<BubbleBehaviour_ss>();
 		GameObject armature = Make("Armature", bubble, Vector3.zero);
 		armature.AddComponent<Animation>();
-		armature.AddComponent<o>();
+		armature.AddComponent<BubbleAnimScript>();
 		return bubble;
 	}
 

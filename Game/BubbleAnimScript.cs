@@ -7,7 +7,7 @@ using System.Collections;
 using UnityEngine;
 
 [Serializable]
-public class o : MonoBehaviour
+public class BubbleAnimScript : MonoBehaviour
 {
 	// Seconds one play of the wobble clip lasts.
 	public float clipLength = 0.5f;
