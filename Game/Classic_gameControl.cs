@@ -203,7 +203,7 @@ public class Classic_gameControl : MonoBehaviour
 			{
 				if (Input.touches[i].phase == TouchPhase.Began)
 				{
-					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit, (float)1000))
+					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit, 1000f))
 					{
 						touchObject = hit.collider.gameObject;
 					}
@@ -227,7 +227,7 @@ public class Classic_gameControl : MonoBehaviour
 					
 					runTouchTimer = false;
 					hitValidTarget = false;
-					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit2, (float)90))
+					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit2, 90f))
 					{
 						gameObject3 = hit2.collider.gameObject;
 					}
@@ -451,7 +451,7 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual void KillBubblesOnScreen()
 	{
-		Instantiate(BubbleKillCollider, new Vector3((float)0.3f, (float)3.4f, -0.6f), this.transform.rotation);
+		Instantiate(BubbleKillCollider, new Vector3(0.3f, 3.4f, -0.6f), this.transform.rotation);
 	}
 
 	public virtual string GUITrigger()
@@ -465,7 +465,7 @@ public class Classic_gameControl : MonoBehaviour
 	{
 		if (RuntimeServices.EqualityOperator(type, "go_menu"))
 		{
-			yield return new WaitForSeconds((float)0.2f);
+			yield return new WaitForSeconds(0.2f);
 			StartCoroutine(obj_GUITitleScreen.MoveMenu("fromclassic"));
 		}
 	}
@@ -506,7 +506,7 @@ public class Classic_gameControl : MonoBehaviour
 			{
 				endGameMultiplier = y;
 			}
-			Score = (int)((float)Score * (Mathf.Round((float)(totalPopsInRound / 3)) + 1) * (Mathf.Round((float)(Bonus / 3)) + 1) * endGameMultiplier);
+			Score = (int)(Score * (Mathf.Round((float)(totalPopsInRound / 3)) + 1) * (Mathf.Round((float)(Bonus / 3)) + 1) * endGameMultiplier);
 			if (Score >= HighScore)
 			{
 				PlayerPrefs.SetInt("HighScore2", Score);
@@ -524,7 +524,7 @@ public class Classic_gameControl : MonoBehaviour
 			}
 			else if (reason == "timeup")
 			{
-				yield return new WaitForSeconds((float)2);
+				yield return new WaitForSeconds(2f);
 				KillBubblesOnScreen();
 			}
 		}
@@ -672,7 +672,7 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual void ScorePlusObject(GameObject id2, string reason)
 	{
-		Quaternion x = Quaternion.Euler((float)0, (float)0, (float)0);
+		Quaternion x = Quaternion.Euler(0f, 0f, 0f);
 		object y = null;
 		if (reason == "popbubble")
 		{
@@ -792,7 +792,7 @@ public class Classic_gameControl : MonoBehaviour
 		else if (reason != "LiveTrigger")
 		{
 			x = (int)(2f * scoreMultiplier);
-			Score = (int)((float)Score + 2f * scoreMultiplier);
+			Score = (int)(Score + 2f * scoreMultiplier);
 		}
 		else
 		{

@@ -16,17 +16,17 @@ public class FlashCard_Behaviour_JS : UnityEngine.MonoBehaviour {
 		int speed = 9;
 		UnityEngine.Vector3 end = start + new UnityEngine.Vector3(6f, 0f, 0f);
 		if (object.Equals(aClip, 0))
-            ((UnityEngine.Component)this).audio.PlayOneShot(audio_woosh1);
+            audio.PlayOneShot(audio_woosh1);
 		else if (object.Equals(aClip, 1))
-            ((UnityEngine.Component)this).audio.PlayOneShot(audio_woosh2);
+            audio.PlayOneShot(audio_woosh2);
 		else if (object.Equals(aClip, 2))
-            ((UnityEngine.Component)this).audio.PlayOneShot(audio_woosh3);
+            audio.PlayOneShot(audio_woosh3);
 		else if (object.Equals(aClip, 3))
-            ((UnityEngine.Component)this).audio.PlayOneShot(audio_woosh4);
+            audio.PlayOneShot(audio_woosh4);
 
         float t = 0;
         while (t < 1) {
-            t = t + ((float)UnityEngine.Time.deltaTime * (float)speed);
+            t = t + UnityEngine.Time.deltaTime * speed;
 			gameObject.transform.position = UnityEngine.Vector3.Lerp(start, end, t);
 			yield return null;
 		}
@@ -42,10 +42,10 @@ public class FlashCard_Behaviour_JS : UnityEngine.MonoBehaviour {
 
         float t = 0;
         while (t < 1) {
-            t = t + ((float)UnityEngine.Time.deltaTime * (float)speed);
+            t = t + UnityEngine.Time.deltaTime * speed;
 			gameObject.transform.position = UnityEngine.Vector3.Lerp(start, end, t);
 			yield return null;
 		}
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.GameObject)gameObject));
+		UnityEngine.Object.Destroy(gameObject);
     }
 }

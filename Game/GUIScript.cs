@@ -70,15 +70,15 @@ public class GUIScript : MonoBehaviour {
 		
 		timerIsPaused = true;
 		// Set the timer display
-		if ((((Component)this).gameObject.name == "text_timer")) {
-			((TextMesh)((Component)this).GetComponent <TextMesh> ()).text = string.Empty + (60);
+		if (gameObject.name == "text_timer") {
+			GetComponent <TextMesh> ().text = string.Empty + (60);
 		}
 		playSound = true;
 	}
 	
 	public virtual void  Update ()
 	{
-		if (timerIsPaused == false&&(int)obj_GameController.gameMode==1) {
+		if (timerIsPaused == false&&obj_GameController.gameMode==1) {
 			DoCountDown ();
 		}
 		
@@ -86,9 +86,9 @@ public class GUIScript : MonoBehaviour {
 			AddTime ();
 		}
 		
-		if (Input.GetKeyDown ("w")&&((Component)this).gameObject.name == "text_timer") {
+		if (Input.GetKeyDown ("w")&&gameObject.name == "text_timer") {
 			TextSizeLerpRate += Time.deltaTime * 20;
-			((TextMesh)((Component)this).GetComponent <TextMesh> ()).fontSize = (int)Mathf.Lerp (220, 90, TextSizeLerpRate);			
+			GetComponent <TextMesh> ().fontSize = (int)Mathf.Lerp (220, 90, TextSizeLerpRate);			
 		}
 		
 		if (Input.GetKeyDown ("s"))
@@ -97,7 +97,7 @@ public class GUIScript : MonoBehaviour {
 	
 	public virtual void  DoCountDown ()
 	{
-		if ((((Component)this).gameObject.name == "text_timer")) {
+		if (gameObject.name == "text_timer") {
 			guiTime = startTime - Time.time;
 			restSeconds = (int)(countDownSeconds + guiTime);
 			if (guiTime < 1 && obj_GameController.gameMode==1) {
@@ -108,36 +108,36 @@ public class GUIScript : MonoBehaviour {
 				StartCoroutine_Auto (obj_GameController.EndGame ("timeup"));
 			}
 			
-			roundedRestSeconds = Mathf.CeilToInt ((float)restSeconds);
+			roundedRestSeconds = Mathf.CeilToInt (restSeconds);
 		
 			displaySeconds = roundedRestSeconds;
 		
-			displayMinutes = (((int)roundedRestSeconds) / 60);
+			displayMinutes = (roundedRestSeconds / 60);
 		
 			if (roundedRestSeconds > 10) {
-				((TextMesh)((Component)this).GetComponent <TextMesh> ()).fontSize = 60;
-				((TextMesh)((Component)this).GetComponent <TextMesh> ()).color = new Color (1, 1, 1, 1);
+				GetComponent <TextMesh> ().fontSize = 60;
+				GetComponent <TextMesh> ().color = new Color (1, 1, 1, 1);
 			} else if (roundedRestSeconds <= 5 && roundedRestSeconds > 0) {
 				StartCoroutine_Auto (TimerAlert (5));
-				((TextMesh)((Component)this).GetComponent <TextMesh> ()).color = Color.red;
+				GetComponent <TextMesh> ().color = Color.red;
 				TextLerp3d ();
 			} else if (roundedRestSeconds <= 10 && roundedRestSeconds >= 6) {
 				if (roundedRestSeconds == 10) {
 					StartCoroutine_Auto (TimerAlert (10));
 				}
-				((TextMesh)((Component)this).GetComponent <TextMesh> ()).fontSize = 80;
-				((TextMesh)((Component)this).GetComponent <TextMesh> ()).color = new Color (0.9f, 0.5f, 0.23f, 1);
+				GetComponent <TextMesh> ().fontSize = 80;
+				GetComponent <TextMesh> ().color = new Color (0.9f, 0.5f, 0.23f, 1);
 			}
 		
 			string strDisplayTime = string.Format ("{00}", displaySeconds);
-			((TextMesh)((Component)this).GetComponent <TextMesh> ()).text = string.Empty + (strDisplayTime);
+			GetComponent <TextMesh> ().text = string.Empty + (strDisplayTime);
 		}
 	}
 	
 	public virtual void  TextLerp3d ()
 	{
 		TextSizeLerpRate += Time.deltaTime * 15;
-		((TextMesh)((Component)this).GetComponent <TextMesh> ()).fontSize = (int)Mathf.Lerp (190, 90, TextSizeLerpRate);
+		GetComponent <TextMesh> ().fontSize = (int)Mathf.Lerp (190, 90, TextSizeLerpRate);
 	}
 	
 	public virtual IEnumerator  TimerAlert (object reason)
@@ -162,20 +162,20 @@ public class GUIScript : MonoBehaviour {
 	
 	public virtual void  UpdateScore (object Score)
 	{
-		if ((((Component)this).gameObject.name == "text_score")) {
+		if (gameObject.name == "text_score") {
 			GUIScore = RuntimeServices.UnboxInt32 (Score);
-			((TextMesh)((Component)this).GetComponent <TextMesh> ()).text = string.Empty + (GUIScore);
+			GetComponent <TextMesh> ().text = string.Empty + (GUIScore);
 		}
 	}
 	
 	public virtual void  ResetTimer ()
 	{
 		// Discern if classic or simon mode.
-		if((int)obj_GameController.gameMode==6)
+		if(obj_GameController.gameMode==6)
 			startTime = Time.time + 60;
 		else
 			startTime = Time.time + 61;
-		((TextMesh)((Component)this).GetComponent <TextMesh> ()).fontSize = 80;
+		GetComponent <TextMesh> ().fontSize = 80;
 		DoCountDown ();
 	}
 	
@@ -192,6 +192,6 @@ public class GUIScript : MonoBehaviour {
 	
 	public virtual void  UpdateTextCurrent (string text)
 	{
-		((TextMesh)((Component)this).GetComponent <TextMesh> ()).text = text;
+		GetComponent <TextMesh> ().text = text;
 	}
 }

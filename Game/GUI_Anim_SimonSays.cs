@@ -76,7 +76,7 @@ public class GUI_Anim_SimonSays : MonoBehaviour
 		float t = 0;
 		while (t < 1)
 		{
-			t += Time.deltaTime * (float)speed;
+			t += Time.deltaTime * speed;
 			base.gameObject.transform.position = Vector3.Lerp(start, end, t);
 			yield return null;
 		}

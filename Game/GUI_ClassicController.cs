@@ -17,51 +17,51 @@ public class GUI_ClassicController : UnityEngine.MonoBehaviour
     {
         UnityEngine.Vector3 start = gameObject.transform.position;
         int speed = 9;
-        UnityEngine.Vector3 end = new UnityEngine.Vector3((float) 0, (float) 0, (float) 0);
+        UnityEngine.Vector3 end = new UnityEngine.Vector3(0f, 0f, 0f);
         string aRatio = obj_GameController.aRatio;
         if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(mode, "start"))
         {
             if (aRatio == "0.67")
             {
-                end = start + new UnityEngine.Vector3((float) 0, -5.7f, (float) 0);
+                end = start + new UnityEngine.Vector3(0f, -5.7f, 0f);
             }
             else if (aRatio == "0.75")
             {
-                end = start + new UnityEngine.Vector3((float) 0, -5.7f, (float) 0);
+                end = start + new UnityEngine.Vector3(0f, -5.7f, 0f);
             }
             else if (aRatio == "0.60")
             {
-                end = start + new UnityEngine.Vector3((float) 0, -5f, (float) 0);
+                end = start + new UnityEngine.Vector3(0f, -5f, 0f);
             }
             else if (aRatio == "0.62" || aRatio == "0.63")
             {
-                end = start + new UnityEngine.Vector3((float) 0, -5f, (float) 0);
+                end = start + new UnityEngine.Vector3(0f, -5f, 0f);
             }
             else if (aRatio == "0.56")
             {
-                end = start + new UnityEngine.Vector3((float) 0, -5f, (float) 0);
+                end = start + new UnityEngine.Vector3(0f, -5f, 0f);
             }
         }
         else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(mode, "end"))
 			if (aRatio == "0.67")
 			{
-				end = start + new UnityEngine.Vector3((float) 0, 5.7f, (float) 0);
+				end = start + new UnityEngine.Vector3(0f, 5.7f, 0f);
 			}
 			else if (aRatio == "0.75")
 			{
-				end = start + new UnityEngine.Vector3((float) 0, 5.7f, (float) 0);
+				end = start + new UnityEngine.Vector3(0f, 5.7f, 0f);
 			}
 			else if (aRatio == "0.60")
 			{
-				end = start + new UnityEngine.Vector3((float) 0, 5f, (float) 0);
+				end = start + new UnityEngine.Vector3(0f, 5f, 0f);
 			}
 			else if (aRatio == "0.62" || aRatio == "0.63")
 			{
-				end = start + new UnityEngine.Vector3((float) 0, 5f, (float) 0);
+				end = start + new UnityEngine.Vector3(0f, 5f, 0f);
 			}
 			else if (aRatio == "0.56")
 			{
-				end = start + new UnityEngine.Vector3((float) 0, 5f, (float) 0);
+				end = start + new UnityEngine.Vector3(0f, 5f, 0f);
 			}
         if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(mode, "resetpos"))
         {

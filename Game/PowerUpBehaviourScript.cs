@@ -27,7 +27,7 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
         if (((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).gameMode != 1) {
             ((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).existsMultiplierSprite = false;
             ((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).multiplierActive = false;
-            UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.GameObject)gameObject));
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
 
@@ -35,7 +35,7 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
         ((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).killExistingMultiplierSprite = false;
 
         yield return null;
-        UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.GameObject)gameObject));
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public void Start() {
@@ -49,7 +49,7 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
         curPos.y = z;
         transform.position = curPos;
 
-        obj_CGC = (UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag("GameController");
+        obj_CGC = UnityEngine.GameObject.FindWithTag("GameController");
         if (ability == "scoremultiply") {
             score = ((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).scoreMultiplier;
             ((UnityEngine.TextMesh)obj_text.GetComponent(typeof(UnityEngine.TextMesh))).text = ("Score x" + score);
@@ -57,7 +57,7 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
 		else if (ability == "addtime")
             ((UnityEngine.TextMesh)obj_text.GetComponent(typeof(UnityEngine.TextMesh))).text = "Time +5";
 		
-		if (((UnityEngine.GameObject)gameObject).name == "multiplierSprite(Clone)" && ability == "scoremultiply")
+		if (gameObject.name == "multiplierSprite(Clone)" && ability == "scoremultiply")
 			if (!((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).existsMultiplierSprite) {
 				((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).existsMultiplierSprite = true;
 				((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).multiplierActive = true;
@@ -69,7 +69,7 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
 				StartCoroutine_Auto(FlipKillReadySwitch());
             }
 		
-		if (((UnityEngine.GameObject)gameObject).name != "text_multiplier")
+		if (gameObject.name != "text_multiplier")
 			StartCoroutine_Auto( TravelUp(ability));
     }
 
@@ -80,10 +80,10 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
     }
 
     public System.Collections.IEnumerator TravelUp(string ability) {
-        UnityEngine.Vector3 start = ((UnityEngine.GameObject)gameObject).transform.position;
+        UnityEngine.Vector3 start = gameObject.transform.position;
         UnityEngine.Vector3 end = new UnityEngine.Vector3(0f, 0f, 0f);
         int speed = 9;
-        int waitTime = default(int);
+        int waitTime = 0;
 		
 		if (ability == "scoremultiply") {
 			end = new UnityEngine.Vector3(1.8f, 4f, -2f);
@@ -101,30 +101,30 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
 		    EndPointY = 1.5f;
 		}
 		
-        if (((UnityEngine.GameObject)gameObject).name == "multiplierSprite(Clone)") {
+        if (gameObject.name == "multiplierSprite(Clone)") {
 			float t = 0;
 			while (t < 1) {
-				t = t + ((float)UnityEngine.Time.deltaTime * (float)speed);
+				t = t + UnityEngine.Time.deltaTime * speed;
 				gameObject.transform.position = UnityEngine.Vector3.Lerp(start, end, t);
 				yield return null;
 				if (t > 1) {
-                    yield return new UnityEngine.WaitForSeconds((float)waitTime);
+                    yield return new UnityEngine.WaitForSeconds(waitTime);
 
                     ((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).Audio("powerupend", false);
 				    StartCoroutine_Auto( GoToGUI());
 				}
 			}
 		}
-		else if (((UnityEngine.GameObject)gameObject).name == "text_multiplier")
+		else if (gameObject.name == "text_multiplier")
             yield break;
     }
 
     public System.Collections.IEnumerator GoToGUI() {
-        if (((UnityEngine.GameObject)gameObject).name == "multiplierSprite(Clone)") {
+        if (gameObject.name == "multiplierSprite(Clone)") {
             float t = 0f;
             while (t < 1f) {
                 if (BezierTime >= 1f) {
-                    UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.GameObject)gameObject));
+                    UnityEngine.Object.Destroy(gameObject);
                     yield break;
                 }
 

@@ -17,8 +17,8 @@ public class PowerUpBehaviourScriptNEW : UnityEngine.MonoBehaviour {
     public UnityEngine.Transform mySphere;
 
     public System.Collections.IEnumerator Start() {
-        obj_CGC = (Classic_gameControl)((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag("GameController")).GetComponent(typeof(Classic_gameControl));
-        if (((UnityEngine.GameObject)gameObject).name == "multiplierSpriteNEW(Clone)") {
+        obj_CGC = (Classic_gameControl)UnityEngine.GameObject.FindWithTag("GameController").GetComponent(typeof(Classic_gameControl));
+        if (gameObject.name == "multiplierSpriteNEW(Clone)") {
             if (ability == "scoremultiply") {
                 obj_text.multiplier = multiplier;
                 StartCoroutine_Auto( TravelUp("scoremultiply"));
@@ -31,12 +31,12 @@ public class PowerUpBehaviourScriptNEW : UnityEngine.MonoBehaviour {
 		    obj_text.ability = ability;
 	    }
 	
-	    else if (((UnityEngine.GameObject)gameObject).name == "text_multiplier") {
+	    else if (gameObject.name == "text_multiplier") {
             yield return new UnityEngine.WaitForSeconds(0.1f);
             if (ability == "scoremultiply")
-				((UnityEngine.TextMesh)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.TextMesh))).text = ("Score x" + multiplier);
+				((UnityEngine.TextMesh)GetComponent(typeof(UnityEngine.TextMesh))).text = ("Score x" + multiplier);
 			else if (ability == "addtime")
-				((UnityEngine.TextMesh)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.TextMesh))).text = "Time +5";
+				((UnityEngine.TextMesh)GetComponent(typeof(UnityEngine.TextMesh))).text = "Time +5";
 	    }
     }
 
@@ -46,7 +46,7 @@ public class PowerUpBehaviourScriptNEW : UnityEngine.MonoBehaviour {
 
 		t = 0;
 		while (t < 6f) {
-			t = t + ((float)UnityEngine.Time.deltaTime * (float)speed);
+			t = t + UnityEngine.Time.deltaTime * speed;
 			yield return null;
 		}
     }
@@ -55,7 +55,7 @@ public class PowerUpBehaviourScriptNEW : UnityEngine.MonoBehaviour {
 		UnityEngine.Vector3 start = gameObject.transform.position;
 		UnityEngine.Vector3 end = new UnityEngine.Vector3(0f, 0f, 0f);
 		int speed = 9;
-		int waitTime = default(int);
+		int waitTime = 0;
 
 		if (ability == "scoremultiply") {
 			end = new UnityEngine.Vector3(1.6f, 4f, -2f);
@@ -75,11 +75,11 @@ public class PowerUpBehaviourScriptNEW : UnityEngine.MonoBehaviour {
 		
 		float t = 0;
 		while (t < 1) {
-			t = t + ((float)UnityEngine.Time.deltaTime * (float)speed);
+			t = t + UnityEngine.Time.deltaTime * speed;
 			gameObject.transform.position = UnityEngine.Vector3.Lerp(start, end, t);
 			yield return null;
 			if (t > 1) {
-				yield return new UnityEngine.WaitForSeconds((float)waitTime);
+				yield return new UnityEngine.WaitForSeconds(waitTime);
 				if (ability == "scoremultiply")
                     obj_CGC.SetScoreMultiplier(0);
 				StartCoroutine_Auto( GoToGUI());
@@ -91,7 +91,7 @@ public class PowerUpBehaviourScriptNEW : UnityEngine.MonoBehaviour {
         float t = 0;
         while (t < 1) {
             if (BezierTime >= 1) {
-                UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+                UnityEngine.Object.Destroy(gameObject);
                 yield break;
             }
 
@@ -107,6 +107,6 @@ public class PowerUpBehaviourScriptNEW : UnityEngine.MonoBehaviour {
     }
 
     public void DestroyObject() {
-        UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.GameObject)gameObject));
+        UnityEngine.Object.Destroy(gameObject);
     }
 }

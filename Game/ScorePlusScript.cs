@@ -13,9 +13,9 @@ public class ScorePlusScript : UnityEngine.MonoBehaviour {
         curPos.z = z;
         transform.position = curPos;
 
-        ((UnityEngine.TextMesh)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.TextMesh))).text = ("+" + score);
+        ((UnityEngine.TextMesh)GetComponent(typeof(UnityEngine.TextMesh))).text = ("+" + score);
         
-        UnityEngine.Vector3 start = ((UnityEngine.GameObject)gameObject).transform.position;
+        UnityEngine.Vector3 start = gameObject.transform.position;
         UnityEngine.Vector3 end = default(UnityEngine.Vector3);
         float speed = 1.5f;
 
@@ -37,18 +37,18 @@ public class ScorePlusScript : UnityEngine.MonoBehaviour {
 		StartCoroutine_Auto( Text3DLerp());
 		float t = 0f;
 		while (t < 1) {
-			t = t + ((float)UnityEngine.Time.deltaTime * (float)speed);
+			t = t + UnityEngine.Time.deltaTime * speed;
 			gameObject.transform.position = UnityEngine.Vector3.Lerp(start, end, t);
 			yield return null;
 		}
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.GameObject)gameObject));
+		UnityEngine.Object.Destroy(gameObject);
     }
 
     public System.Collections.IEnumerator Text3DLerp() {
         float t = 0;
         while (t < 1) {
             TextSizeLerpRate += UnityEngine.Time.deltaTime * 1.4f;
-            ((UnityEngine.TextMesh)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.TextMesh))).fontSize = ((int)UnityEngine.Mathf.Lerp(120f, 80f, TextSizeLerpRate));
+            ((UnityEngine.TextMesh)GetComponent(typeof(UnityEngine.TextMesh))).fontSize = ((int)UnityEngine.Mathf.Lerp(120f, 80f, TextSizeLerpRate));
             yield return null;
         }
     }

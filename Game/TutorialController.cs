@@ -276,7 +276,7 @@ public class TutorialController : MonoBehaviour
 
 	public virtual IEnumerator Step3(bool bSpawned)
 	{
-		if (bSpawned && ((UnityEngine.Object) GameObject.Find("C_Tut_3(Clone)")) == ((UnityEngine.Object) null))
+		if (bSpawned && GameObject.Find("C_Tut_3(Clone)") == null)
 		{
 			yield return new WaitForSeconds(1f);
 			TutorialSheetAnim(4, false);
@@ -340,7 +340,7 @@ public class TutorialController : MonoBehaviour
 		{
 			string go = RuntimeServices.op_Addition(RuntimeServices.op_Addition("C_Tut_", i.ToString()), "(Clone)");
 			GameObject tutObj = GameObject.Find(go);
-			if (((UnityEngine.Object) tutObj) != ((UnityEngine.Object) null))
+			if (tutObj != null)
 			{
 				TutKillObj(tutObj);
 			}
@@ -368,7 +368,7 @@ public class TutorialController : MonoBehaviour
 
 	public virtual void TutKillObj(GameObject tutObj)
 	{
-		if (((UnityEngine.Object) tutObj) != ((UnityEngine.Object) null))
+		if (tutObj != null)
 		{
 			UnityEngine.Object.Destroy(tutObj);
 		}

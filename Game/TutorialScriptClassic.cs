@@ -23,12 +23,12 @@ public class TutorialScriptClassic : MonoBehaviour
 		Debug.Log(RuntimeServices.op_Addition("aRatio Tut: ", aRatio));
 		if (gameObject.name == "hand(Clone)" && ((TutorialController) obj.GetComponent(typeof(TutorialController))).tutStep == 4)
 		{
-			transform.position = new Vector3((float) (-0.68), (float) 3.6, (float) -7);
+			transform.position = new Vector3(-0.68f, 3.6f, -7f);
 			HandMove(4);
 		}
 		else if (gameObject.name == "hand(Clone)" && ((TutorialController) obj.GetComponent(typeof(TutorialController))).tutStep == 5)
 		{
-			transform.position = new Vector3((float) (-1.8), (float) 3.6, (float) -7);
+			transform.position = new Vector3(-1.8f, 3.6f, -7f);
 			HandMove(5);
 		}
 	}
@@ -139,7 +139,7 @@ public class TutorialScriptClassic : MonoBehaviour
 	{
 		obj_TCont = GameObject.FindWithTag("TutorialController");
 		handActive = true;
-		if ((UnityEngine.Object) gameObject != (UnityEngine.Object) null)
+		if (gameObject != null)
 		{
 			Vector3 start = gameObject.transform.position;
 			float speed = 1.5f;
@@ -149,46 +149,46 @@ public class TutorialScriptClassic : MonoBehaviour
 			{
 				if (aRatio == "0.67")
 				{
-					end = start + new Vector3((float) 0, (float) 3, (float) 0);
+					end = start + new Vector3(0f, 3f, 0f);
 				}
 				else if (aRatio == "0.75")
 				{
-					end = start + new Vector3((float) 0, (float) 3, (float) 0);
+					end = start + new Vector3(0f, 3f, 0f);
 				}
 				else if (aRatio == "0.60")
 				{
-					end = start + new Vector3((float) 0, (float) 3.7, (float) 0);
+					end = start + new Vector3(0f, 3.7f, 0f);
 				}
 				else if (aRatio == "0.62" || aRatio == "0.63")
 				{
-					end = start + new Vector3((float) 0, (float) 3.7, (float) 0);
+					end = start + new Vector3(0f, 3.7f, 0f);
 				}
 				else if (aRatio == "0.56")
 				{
-					end = start + new Vector3((float) 0, (float) 3.65, (float) 0);
+					end = start + new Vector3(0f, 3.65f, 0f);
 				}
 			}
 			else if (step == 5)
 			{
 				if (aRatio == "0.67")
 				{
-					end = start + new Vector3((float) 0, (float) 3.4, (float) 0);
+					end = start + new Vector3(0f, 3.4f, 0f);
 				}
 				else if (aRatio == "0.75")
 				{
-					end = start + new Vector3((float) 0, (float) 3.4, (float) 0);
+					end = start + new Vector3(0f, 3.4f, 0f);
 				}
 				else if (aRatio == "0.60")
 				{
-					end = start + new Vector3((float) 0, (float) 4.1, (float) 0);
+					end = start + new Vector3(0f, 4.1f, 0f);
 				}
 				else if (aRatio == "0.62" || aRatio == "0.63")
 				{
-					end = start + new Vector3((float) 0, (float) 4.1, (float) 0);
+					end = start + new Vector3(0f, 4.1f, 0f);
 				}
 				else if (aRatio == "0.56")
 				{
-					end = start + new Vector3((float) 0, (float) 3.9, (float) 0);
+					end = start + new Vector3(0f, 3.9f, 0f);
 				}
 			}
 			StartCoroutine(HandAnim(start, speed, end));
