@@ -192,14 +192,13 @@ public class Classic_gameControl : MonoBehaviour
 		}
 
 		RaycastHit hit;
-		hit = default(RaycastHit);
 		
 		if (gameMode == 1 || gameMode == 2 || gameMode == 6 || gameMode == 7)
 		{
 			RaycastHit hit2;
-			GameObject gameObject3 = null;
-			Touch[] array = Input.touches;
-			for (int i = 0; i < array.Length; i++)
+			GameObject releaseObject = null;
+			Touch[] touches = Input.touches;
+			for (int i = 0; i < touches.Length; i++)
 			{
 				if (Input.touches[i].phase == TouchPhase.Began)
 				{
@@ -223,32 +222,30 @@ public class Classic_gameControl : MonoBehaviour
 				}
 				if (!(Input.touches[i].phase != TouchPhase.Ended) == true && hitValidTarget == true)
 				{
-					hit2 = default(RaycastHit);
-					
 					runTouchTimer = false;
 					hitValidTarget = false;
 					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(i).position), out hit2, 90f))
 					{
-						gameObject3 = hit2.collider.gameObject;
+						releaseObject = hit2.collider.gameObject;
 					}
-					if (touchObject == gameObject3)
+					if (touchObject == releaseObject)
 					{
 						if (timeSinceTouch <= 0.12f)
 						{
-							PopLogic(touchObject, gameObject3);
+							PopLogic(touchObject, releaseObject);
 						}
 						else if (timeSinceTouch > 0.12f)
 						{
 							TouchDrag();
 						}
 					}
-					else if (touchObject != gameObject3)
+					else if (touchObject != releaseObject)
 					{
 						TouchDrag();
 					}
 					timeSinceTouch = 0;
 					touchObject = null;
-					gameObject3 = null;
+					releaseObject = null;
 				}
 			}
 		}
@@ -269,7 +266,6 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual void PopLogic(GameObject id1, GameObject id2)
 	{
-		bool @as = true;
 		if (id2.tag == "touchTriggerPlane")
 		{
 			if (gameMode == 1 || gameMode == 2 || gameMode == 7)
@@ -297,7 +293,7 @@ public class Classic_gameControl : MonoBehaviour
 					{
 						ScorePlusObject(id2, "popbubble");
 					}
-					else if (gameMode == 6 && obj_TutCtrl.tutStep == 4 && obj_TutCtrl.step4Action == @as)
+					else if (gameMode == 6 && obj_TutCtrl.tutStep == 4 && obj_TutCtrl.step4Action == true)
 					{
 						obj_TutCtrl.step4Action = false;
 						ScreenCover.MoveCover("show");
@@ -336,7 +332,7 @@ public class Classic_gameControl : MonoBehaviour
 					return;
 				}
 				Debug.Log(RuntimeServices.op_Addition("Step4Action: ", obj_TutCtrl.step4Action));
-				if (obj_TutCtrl.tutStep == 4 && obj_TutCtrl.step4Action == @as)
+				if (obj_TutCtrl.tutStep == 4 && obj_TutCtrl.step4Action == true)
 				{
 					obj_TutCtrl.step4Action = false;
 					ScreenCover.MoveCover("show");
@@ -472,8 +468,6 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator EndGame(string reason)
 	{
-		float x = 1.5f;
-		float y = 1.2f;
 		float endGameMultiplier = 1;
 		if (gameMode == 1)
 		{
@@ -500,11 +494,11 @@ public class Classic_gameControl : MonoBehaviour
 			obj_AdMob.RefreshAd();
 			if (EndGameReason == "timeup")
 			{
-				endGameMultiplier = x;
+				endGameMultiplier = 1.5f;
 			}
 			else if (EndGameReason == "mismatch")
 			{
-				endGameMultiplier = y;
+				endGameMultiplier = 1.2f;
 			}
 			Score = (int)(Score * (Mathf.Round((float)(totalPopsInRound / 3)) + 1) * (Mathf.Round((float)(Bonus / 3)) + 1) * endGameMultiplier);
 			if (Score >= HighScore)
@@ -537,11 +531,9 @@ public class Classic_gameControl : MonoBehaviour
 		while (i < 2)
 		{
 			int x = 0;
-			string[] y = FlashArr;
-			int z = y.Length;
-			while (x < z)
+			while (x < FlashArr.Length)
 			{
-				GameObject foundObject = GameObject.Find(y[x]);
+				GameObject foundObject = GameObject.Find(FlashArr[x]);
 				if (foundObject != null)
 				{
 					Destroy(foundObject);
@@ -555,66 +547,53 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual string QueueBubble()
 	{
-		string value = "RedBubble";
-		string value2 = "GreenBubble";
-		string value3 = "BlueBubble";
-		string value4 = "YellowBubble";
-		string value5 = "CyanBubble";
-		string value6 = "PurpleBubble";
-		UnityScript.Lang.Array array = null;
+		UnityScript.Lang.Array bubbles = null;
 		if (gameMode == 1 || gameMode == 2)
 		{
-			array = (UnityScript.Lang.Array)(System.Array)new string[] { value, value2, value3, value4, value5, value6 };
+			bubbles = (UnityScript.Lang.Array)new string[] { "RedBubble", "GreenBubble", "BlueBubble", "YellowBubble", "CyanBubble", "PurpleBubble" };
 		}
 		else if (gameMode == 6)
 		{
-			array = (UnityScript.Lang.Array)(System.Array)new string[] { value, value2, value3 };
+			bubbles = (UnityScript.Lang.Array)new string[] { "RedBubble", "GreenBubble", "BlueBubble" };
 		}
-		int num = UnityEngine.Random.Range(0, array.length);
-		object obj2 = array[num];
-		if (!(obj2 is string))
+		int index = UnityEngine.Random.Range(0, bubbles.length);
+		object bubble = bubbles[index];
+		if (!(bubble is string))
 		{
-			obj2 = RuntimeServices.Coerce(obj2, typeof(string));
+			bubble = RuntimeServices.Coerce(bubble, typeof(string));
 		}
-		return (string)obj2;
+		return (string)bubble;
 	}
 
 	public virtual void SetReqBubble()
 	{
-		bool y = true;
 		FCNext = null;
-		string x = QueueBubble();
-		if (x == "RedBubble")
+		string bubble = QueueBubble();
+		if (bubble == "RedBubble")
 		{
 			FCNext = (GameObject)Instantiate(obj_GUIFlash_red);
-			x = "obj_GUIFlash_red";
 		}
-		else if (x == "GreenBubble")
+		else if (bubble == "GreenBubble")
 		{
 			FCNext = (GameObject)Instantiate(obj_GUIFlash_gre);
-			x = "obj_GUIFlash_gre";
 		}
-		else if (x == "BlueBubble")
+		else if (bubble == "BlueBubble")
 		{
 			FCNext = (GameObject)Instantiate(obj_GUIFlash_blu);
-			x = "obj_GUIFlash_blu";
 		}
-		else if (x == "YellowBubble")
+		else if (bubble == "YellowBubble")
 		{
 			FCNext = (GameObject)Instantiate(obj_GUIFlash_yel);
-			x = "obj_GUIFlash_yel";
 		}
-		else if (x == "CyanBubble")
+		else if (bubble == "CyanBubble")
 		{
 			FCNext = (GameObject)Instantiate(obj_GUIFlash_cya);
-			x = "obj_GUIFlash_cya";
 		}
-		else if (x == "PurpleBubble")
+		else if (bubble == "PurpleBubble")
 		{
 			FCNext = (GameObject)Instantiate(obj_GUIFlash_pur);
-			x = "obj_GUIFlash_pur";
 		}
-		if (FCInitial == y)
+		if (FCInitial == true)
 		{
 			StartCoroutine(MoveToCurrent(FCNext));
 		}
@@ -632,38 +611,36 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator MoveToCurrent(GameObject next)
 	{
-		bool y = true;
 		FCCurrent = next;
 		yield return null;
 		REQBUBBLE = ((GUIFlashCardScript)FCCurrent.GetComponent(typeof(GUIFlashCardScript))).ID;
-		string x = REQBUBBLE;
-		if (x == "RedBubble")
+		if (REQBUBBLE == "RedBubble")
 		{
 			obj_GUICurrentText.UpdateTextCurrent("R");
 		}
-		else if (x == "GreenBubble")
+		else if (REQBUBBLE == "GreenBubble")
 		{
 			obj_GUICurrentText.UpdateTextCurrent("G");
 		}
-		else if (x == "BlueBubble")
+		else if (REQBUBBLE == "BlueBubble")
 		{
 			obj_GUICurrentText.UpdateTextCurrent("B");
 		}
-		else if (x == "CyanBubble")
+		else if (REQBUBBLE == "CyanBubble")
 		{
 			obj_GUICurrentText.UpdateTextCurrent("C");
 		}
-		else if (x == "YellowBubble")
+		else if (REQBUBBLE == "YellowBubble")
 		{
 			obj_GUICurrentText.UpdateTextCurrent("Y");
 		}
-		else if (x == "PurpleBubble")
+		else if (REQBUBBLE == "PurpleBubble")
 		{
 			obj_GUICurrentText.UpdateTextCurrent("P");
 		}
 		StartCoroutine(((GUIFlashCardScript)FCCurrent.GetComponent(typeof(GUIFlashCardScript))).MoveToCurrent());
 		next = null;
-		if (FCInitial == y)
+		if (FCInitial == true)
 		{
 			FCInitial = false;
 			SetReqBubble();
@@ -672,65 +649,59 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual void ScorePlusObject(GameObject id2, string reason)
 	{
-		Quaternion x = Quaternion.Euler(0f, 0f, 0f);
-		object y = null;
+		Quaternion rotation = Quaternion.Euler(0f, 0f, 0f);
+		object points = null;
 		if (reason == "popbubble")
 		{
-			y = ScorePlus("popbubble");
+			points = ScorePlus("popbubble");
 		}
 		else if (reason == "LiveTrigger")
 		{
-			y = ScorePlus("LiveTrigger");
+			points = ScorePlus("LiveTrigger");
 		}
 		if (gameMode == 1)
 		{
-			GameObject z = (GameObject)Instantiate(plusone, id2.transform.position, x);
-			((ScorePlusScript)z.GetComponent(typeof(ScorePlusScript))).score = RuntimeServices.UnboxInt32(y);
+			GameObject popup = (GameObject)Instantiate(plusone, id2.transform.position, rotation);
+			((ScorePlusScript)popup.GetComponent(typeof(ScorePlusScript))).score = RuntimeServices.UnboxInt32(points);
 		}
 	}
 
 	public virtual bool TagCheck(object rTag)
 	{
-		bool x;
-		x = default(bool);
-		x = false;
+		bool matched = false;
 		if (RuntimeServices.EqualityOperator(rTag, REQBUBBLE))
 		{
 			LoopFlashCard();
 			totalPopsInRound++;
-			x = true;
+			matched = true;
 		}
 		else if (RuntimeServices.EqualityOperator(rTag, "LiveTrigger"))
 		{
-			Classic_gameControl y = this;
-			object z = rTag;
+			object reason = rTag;
 			if (!(rTag is string))
 			{
-				z = RuntimeServices.Coerce(z, typeof(string));
+				reason = RuntimeServices.Coerce(reason, typeof(string));
 			}
-			y.ScorePlus((string)z);
+			ScorePlus((string)reason);
 		}
 		else if (gameMode != 6)
 		{
-			x = false;
+			matched = false;
 			Audio("mismatch", true);
 			StartCoroutine(EndGame("mismatch"));
-			GameOverReasonScript @as = obj_GOReason;
-			string by = REQBUBBLE;
-			object @do = rTag;
+			object popped = rTag;
 			if (!(rTag is string))
 			{
-				@do = RuntimeServices.Coerce(@do, typeof(string));
+				popped = RuntimeServices.Coerce(popped, typeof(string));
 			}
-			@as.ReceiveRequired(by, (string)@do);
+			obj_GOReason.ReceiveRequired(REQBUBBLE, (string)popped);
 		}
-		return x;
+		return matched;
 	}
 
 	public virtual void Audio(object reason, object pop)
 	{
 		int x;
-		x = default(int);
 		if (RuntimeServices.ToBool(pop))
  		{
 			x = UnityEngine.Random.Range(1, 4);
@@ -783,23 +754,23 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual int ScorePlus(string reason)
 	{
-		int x = 0;
+		int points = 0;
 		if (reason == "LiveTrigger" || reason == "mixbubble")
 		{
 			Score++;
-			x = 1;
+			points = 1;
 		}
 		else if (reason != "LiveTrigger")
 		{
-			x = (int)(2f * scoreMultiplier);
+			points = (int)(2f * scoreMultiplier);
 			Score = (int)(Score + 2f * scoreMultiplier);
 		}
 		else
 		{
 			Score += 2;
-			x = 2;
+			points = 2;
 		}
 		obj_GUIScore.UpdateScore(Score);
-		return x;
+		return points;
 	}
 }
