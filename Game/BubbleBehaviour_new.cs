@@ -211,7 +211,7 @@ public class BubbleBehaviour_new : MonoBehaviour
 		float x = transform.position.x;
 		float y = transform.position.y;
 		((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).Audio("pop", true);
-		GameObject splash = (GameObject)UnityEngine.Object.Instantiate(splashAnim, new Vector3(x, y, -3f), transform.rotation);
+		UnityEngine.Object.Instantiate(splashAnim, new Vector3(x, y, -3f), transform.rotation);
 		UnityEngine.Object.Destroy(gameObject);
 	}
 
@@ -272,11 +272,11 @@ public class BubbleBehaviour_new : MonoBehaviour
 				{
 					if (gMode == 1)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(cyanBubbleSpawn, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(cyanBubbleSpawn, transform.position, transform.rotation);
 					}
 					else if (gMode == 2)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(cyanBubbleSpawn_ss, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(cyanBubbleSpawn_ss, transform.position, transform.rotation);
 					}
 					((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).Audio("merge", false);
 					UnityEngine.Object.Destroy(gameObject);
@@ -294,11 +294,11 @@ public class BubbleBehaviour_new : MonoBehaviour
 					((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).Audio("merge", false);
 					if (gMode == 1)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(yellowBubbleSpawn, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(yellowBubbleSpawn, transform.position, transform.rotation);
 					}
 					else if (gMode == 2)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(yellowBubbleSpawn_ss, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(yellowBubbleSpawn_ss, transform.position, transform.rotation);
 					}
 					UnityEngine.Object.Destroy(gameObject);
 				}
@@ -306,11 +306,11 @@ public class BubbleBehaviour_new : MonoBehaviour
 				{
 					if (gMode == 1)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(purpleBubbleSpawn, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(purpleBubbleSpawn, transform.position, transform.rotation);
 					}
 					else if (gMode == 2)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(purpleBubbleSpawn_ss, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(purpleBubbleSpawn_ss, transform.position, transform.rotation);
 					}
 					UnityEngine.Object.Destroy(gameObject);
 				}
@@ -368,11 +368,11 @@ public class BubbleBehaviour_new : MonoBehaviour
 				{
 					if (gMode == 6)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(cyanBubbleSpawn, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(cyanBubbleSpawn, transform.position, transform.rotation);
 					}
 					else if (gMode == 7)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(cyanBubbleSpawn_ss, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(cyanBubbleSpawn_ss, transform.position, transform.rotation);
 					}
 					((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).Audio("merge", false);
 					UnityEngine.Object.Destroy(gameObject);
@@ -391,11 +391,11 @@ public class BubbleBehaviour_new : MonoBehaviour
 					((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).Audio("merge", false);
 					if (gMode == 6)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(yellowBubbleSpawn, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(yellowBubbleSpawn, transform.position, transform.rotation);
 					}
 					else if (gMode == 7)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(yellowBubbleSpawn_ss, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(yellowBubbleSpawn_ss, transform.position, transform.rotation);
 					}
 					UnityEngine.Object.Destroy(gameObject);
 				}
@@ -403,11 +403,11 @@ public class BubbleBehaviour_new : MonoBehaviour
 				{
 					if (gMode == 6)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(purpleBubbleSpawn, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(purpleBubbleSpawn, transform.position, transform.rotation);
 					}
 					else if (gMode == 7)
 					{
-						GameObject newBubble = (GameObject)UnityEngine.Object.Instantiate(purpleBubbleSpawn_ss, transform.position, transform.rotation);
+						UnityEngine.Object.Instantiate(purpleBubbleSpawn_ss, transform.position, transform.rotation);
 					}
 					UnityEngine.Object.Destroy(gameObject);
 				}
@@ -481,13 +481,12 @@ public class BubbleBehaviour_new : MonoBehaviour
 	{
 		// A bubble crosses the LiveTrigger twice: the first entry only makes it live, and the
 		// second scores it.
-		bool active = true;
 		if (col.gameObject.tag == "LiveTrigger" && !liveActive)
 		{
 			liveActive = true;
 			return;
 		}
-		if (col.gameObject.tag == "LiveTrigger" && liveActive == active)
+		if (col.gameObject.tag == "LiveTrigger" && liveActive == true)
 		{
 			// Tutorial step 7 completes once, on the first bubble scored while step7Action is set.
 			if (gMode == 6 && ((TutorialController)obj_TutCtrl.GetComponent(typeof(TutorialController))).tutStep == 7 && ((TutorialController)obj_TutCtrl.GetComponent(typeof(TutorialController))).step7Action)
@@ -497,10 +496,8 @@ public class BubbleBehaviour_new : MonoBehaviour
 			}
 			// The controller gets TagCheck before ScorePlusObject, and then the bubble pops with
 			// sound and splash.
-			string tag = "LiveTrigger";
-			GameObject bubble = gameObject;
-			((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).TagCheck(tag);
-			((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).ScorePlusObject(bubble, "LiveTrigger");
+			((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).TagCheck("LiveTrigger");
+			((Classic_gameControl)obj_GameController.GetComponent(typeof(Classic_gameControl))).ScorePlusObject(gameObject, "LiveTrigger");
 			PopBubble();
 			return;
 		}

@@ -42,34 +42,34 @@ public class GameOverReasonScript : MonoBehaviour
 
 		// Names and textures alternate, so each name sits at an even index with its texture at the
 		// next index.
-		UnityScript.Lang.Array ID = new UnityScript.Lang.Array("RedBubble", red, "GreenBubble", gre, "BlueBubble", blu, "CyanBubble", cya, "YellowBubble", yel, "PurpleBubble", pur);
-		// Tracks y's index, since foreach gives none; for the name at x, the texture is at x+1,
-		// for example BlueBubble at 4 maps to blu at 5.
-		int x = 0;
+		UnityScript.Lang.Array colourTextures = new UnityScript.Lang.Array("RedBubble", red, "GreenBubble", gre, "BlueBubble", blu, "CyanBubble", cya, "YellowBubble", yel, "PurpleBubble", pur);
+		// Tracks the entry's index, since foreach gives none; the texture for the name at index is at
+		// index+1, for example BlueBubble at 4 maps to blu at 5.
+		int index = 0;
 		
 		///when receiving the required and needed strings from Classic_gameControl,
 		///set the texture materials according to which string is received.
-		foreach(object y in ID)
+		foreach(object entry in colourTextures)
 		{
-			//if y is the popped colour
-			if(y != null && object.Equals(popped, y))
+			//if entry is the popped colour
+			if(entry != null && object.Equals(popped, entry))
 			{
 				//get the next bit of the array, which will be a colour sprite.
-				Texture2D sprite = (Texture2D)ID[(x+1)];
+				Texture2D sprite = (Texture2D)colourTextures[(index+1)];
 				//update the material of the game object to the required 2d texture.
 				obj_popped.UpdateMaterial(sprite);
 			}
 			
-			//if y is the needed colour
-			if(y != null && object.Equals(needed, y))
+			//if entry is the needed colour
+			if(entry != null && object.Equals(needed, entry))
 			{
 				//get the next bit of the array, which will be a colour sprite.
-				Texture2D sprite = (Texture2D)ID[(x+1)];
+				Texture2D sprite = (Texture2D)colourTextures[(index+1)];
 				//update the material of the game object to the required 2d texture.
 				obj_needed.UpdateMaterial(sprite);
 			}
-			//add 1 to x, then go through the foreach again.
-			x++;
+			//add 1 to index, then go through the foreach again.
+			index++;
 		}
 	}
 	public virtual void UpdateMaterial (Texture2D tex)

@@ -46,10 +46,10 @@ public class Menu_Bubble : MonoBehaviour
 	public virtual void LateUpdate ()
 	{
 		//Keep the bubbles positioned so they appear on all cameras.
-		Vector3 y = transform.position; float x = -0.5f; 
+		Vector3 pos = transform.position;
 		// Only z is overwritten, and after Update each frame, so torque or collisions cannot move
 		// the bubble off the -0.5 plane.
-		y.z = x; transform.position = y;
+		pos.z = -0.5f; transform.position = pos;
 	}
 
 	/// <summary>
@@ -65,10 +65,10 @@ public class Menu_Bubble : MonoBehaviour
 		Instantiate(StartGameTrigger);
 
 		//Instantiate a popping sound effect.
-		GameObject ins_sound = (GameObject)Instantiate(audioPop,new Vector3(0,0,0),Quaternion.identity);
+		Instantiate(audioPop,new Vector3(0,0,0),Quaternion.identity);
 		
 		//Instantiate a splash animation at the same position as the bubble.
-		GameObject splash = (GameObject)Instantiate(splashAnim, transform.position, transform.rotation);
+		Instantiate(splashAnim, transform.position, transform.rotation);
 		
 		//Destory the bubble at the same time.
 		Destroy(gameObject);

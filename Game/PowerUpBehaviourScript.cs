@@ -17,9 +17,8 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
     public string ability;
 
     public void Update() {
-        bool fastMoveDown = true;
-		if (killReady == fastMoveDown) {
-            if (((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).killExistingMultiplierSprite == fastMoveDown) {
+		if (killReady == true) {
+            if (((Classic_gameControl)obj_CGC.GetComponent(typeof(Classic_gameControl))).killExistingMultiplierSprite == true) {
 				
 			}
 		}
@@ -42,11 +41,8 @@ public class PowerUpBehaviourScript : UnityEngine.MonoBehaviour {
         float score;
 
         UnityEngine.Vector3 curPos;
-        int z;
-
-        z = 2;
         curPos = transform.position;
-        curPos.y = z;
+        curPos.y = 2;
         transform.position = curPos;
 
         obj_CGC = UnityEngine.GameObject.FindWithTag("GameController");

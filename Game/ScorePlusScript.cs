@@ -5,12 +5,8 @@ public class ScorePlusScript : UnityEngine.MonoBehaviour {
 
     public System.Collections.IEnumerator Start() {
         UnityEngine.Vector3 curPos;
-        int z;
-
-
-        z = -3;
         curPos = transform.position;
-        curPos.z = z;
+        curPos.z = -3;
         transform.position = curPos;
 
         ((UnityEngine.TextMesh)GetComponent(typeof(UnityEngine.TextMesh))).text = ("+" + score);
@@ -20,12 +16,9 @@ public class ScorePlusScript : UnityEngine.MonoBehaviour {
         float speed = 1.5f;
 
 		if (gameObject.transform.position.x >= 1.6f) {
-			float z2;
-			float x = 1.8f;
 			UnityEngine.Vector3 curPos2;
-			z2 = x;
 			curPos2 = transform.position;
-			curPos2.x = z2;
+			curPos2.x = 1.8f;
 			transform.position = curPos2;
 
 			start = gameObject.transform.position;

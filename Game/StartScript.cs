@@ -65,12 +65,12 @@ public class StartScript : MonoBehaviour {
         }
 
         // add up votes
-        int movie = 0;
+        int choice = 0;
         foreach (int vote in votes) {
             if (vote == 4) {
-                SetCalculatedAR(movie);
+                SetCalculatedAR(choice);
             }
-            movie++;
+            choice++;
         }
     }
 
