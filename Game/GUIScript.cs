@@ -126,7 +126,7 @@ public class GUIScript : MonoBehaviour {
 					StartCoroutine_Auto (TimerAlert (10));
 				}
 				GetComponent <TextMesh> ().fontSize = 80;
-				GetComponent <TextMesh> ().color = new Color (0.9f, 0.5f, 0.23f, 1);
+				GetComponent <TextMesh> ().color = orangeText;
 			}
 		
 			string strDisplayTime = string.Format ("{00}", displaySeconds);

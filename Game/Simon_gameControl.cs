@@ -155,7 +155,7 @@ public class Simon_gameControl : MonoBehaviour {
 		for(int i = 0; i < count; i++){
 			colourSelect = 0;
 			if(gameMode == 2){
-				colourSelect = Random.Range(0,6);
+				colourSelect = Random.Range(0,ColourList.Length);
 			}else if(gameMode == 7){
 				if(i == 0){
 					colourSelect = 0;	

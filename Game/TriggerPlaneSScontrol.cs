@@ -22,12 +22,12 @@ public class TriggerPlaneSScontrol : MonoBehaviour {
 		GameObject[] bubbles = {RedBubble, GreenBubble, BlueBubble};
 		// Stars are only handled in Classic play (game mode 1).
 		if(obj_ClassicGC.gameMode == 1 && Random.Range(0, starChance) == 0){
-			int pot = Random.Range(0, 3);
+			int pot = Random.Range(0, bubbles.Length);
 			// The star's Start reads this pot to drift the way that pot's bubble would.
 			obj_ClassicGC.UpdatePowerUpSpawn(pot);
 			bubbles[pot] = StarBubble;
 		}
-		for(int i = 0; i < 3; i++){
+		for(int i = 0; i < bubbles.Length; i++){
 			Instantiate(bubbles[i], transform.position + new Vector3(potOffsets[i], 0, 0), Quaternion.identity);
 		}
 		// Each spawn in live Simon play uses up one of the remaining pops.
