@@ -1,5 +1,5 @@
 /*
- * Issue 6: the title menu, the leaderboards, the older TitleScreen scene, the screen keys, and the
+ * The title menu, the leaderboards, the older TitleScreen scene, the screen keys, and the
  * scripts that no scene holds, each driven through the start program's commands.
  */
 using System.Collections.Generic;
