@@ -220,7 +220,7 @@ public class Classic_gameControl : MonoBehaviour
 						hitValidTarget = true;
 					}
 				}
-				if (!(Input.touches[i].phase != TouchPhase.Ended) == true && hitValidTarget == true)
+				if (Input.touches[i].phase == TouchPhase.Ended && hitValidTarget == true)
 				{
 					runTouchTimer = false;
 					hitValidTarget = false;
