@@ -701,15 +701,15 @@ public class Classic_gameControl : MonoBehaviour
 
 	public virtual void Audio(object reason, object pop)
 	{
-		int x;
+		int clip;
 		if (RuntimeServices.ToBool(pop))
  		{
-			x = UnityEngine.Random.Range(1, 4);
-			if (x == 1)
+			clip = UnityEngine.Random.Range(1, 4);
+			if (clip == 1)
 			{
 				audio.PlayOneShot(Audio_pop1);
 			}
-			else if (x == 2)
+			else if (clip == 2)
 			{
 				audio.PlayOneShot(Audio_pop2);
 			}
@@ -724,12 +724,12 @@ public class Classic_gameControl : MonoBehaviour
 		}
 		else if (RuntimeServices.EqualityOperator(reason, "merge"))
 		{
-			x = UnityEngine.Random.Range(1, 3);
-			if (x == 1)
+			clip = UnityEngine.Random.Range(1, 3);
+			if (clip == 1)
 			{
 				audio.PlayOneShot(Audio_merge1);
 			}
-			else if (x == 2)
+			else if (clip == 2)
 			{
 				audio.PlayOneShot(Audio_merge2);
 			}

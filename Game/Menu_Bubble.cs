@@ -26,10 +26,10 @@ public class Menu_Bubble : MonoBehaviour
 	public virtual void  Start (){
 		
 		//Invokes an animation for the bubble, to play between 2-4.5 seconds each loop.
-		float x = Random.Range(2,4.5f);
+		float interval = Random.Range(2,4.5f);
 		// The interval is picked once, so each bubble repeats at its own fixed rate between 2 and
 		// 4.5 seconds, starting at once.
-		InvokeRepeating("BubbleAnim",0f,x);
+		InvokeRepeating("BubbleAnim",0f,interval);
 		
 		//Define Random Torque variables.
 		torque1 = Random.Range(-0.3f,0.3f);
