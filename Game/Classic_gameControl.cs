@@ -264,9 +264,9 @@ public class Classic_gameControl : MonoBehaviour
 		}
 	}
 
-	public virtual void PopLogic(GameObject id1, GameObject id2)
+	public virtual void PopLogic(GameObject touched, GameObject released)
 	{
-		if (id2.tag == "touchTriggerPlane")
+		if (released.tag == "touchTriggerPlane")
 		{
 			if (gameMode == 1 || gameMode == 2 || gameMode == 7)
 			{
@@ -285,13 +285,13 @@ public class Classic_gameControl : MonoBehaviour
 		}
 		if (gameMode == 1)
 		{
-			if (id2.tag == "RedBubble" || id2.tag == "GreenBubble" || id2.tag == "BlueBubble" || id2.tag == "YellowBubble" || id2.tag == "CyanBubble" || id2.tag == "PurpleBubble")
+			if (released.tag == "RedBubble" || released.tag == "GreenBubble" || released.tag == "BlueBubble" || released.tag == "YellowBubble" || released.tag == "CyanBubble" || released.tag == "PurpleBubble")
 			{
 				if (gameMode == 1 || gameMode == 2)
 				{
-					if (TagCheck(id2.collider.gameObject.tag))
+					if (TagCheck(released.collider.gameObject.tag))
 					{
-						ScorePlusObject(id2, "popbubble");
+						ScorePlusObject(released, "popbubble");
 					}
 					else if (gameMode == 6 && obj_TutCtrl.tutStep == 4 && obj_TutCtrl.step4Action == true)
 					{
@@ -300,31 +300,31 @@ public class Classic_gameControl : MonoBehaviour
 					}
 				}
 			}
-			else if (id2.tag == "StarBubble")
+			else if (released.tag == "StarBubble")
 			{
 				Bonus++;
 				ScorePlus("bonusbubble");
 				Audio("powerup", false);
-				string iD = ((BubbleBehaviour_new)id2.GetComponent(typeof(BubbleBehaviour_new))).powerUp;
+				string iD = ((BubbleBehaviour_new)released.GetComponent(typeof(BubbleBehaviour_new))).powerUp;
 				StartCoroutine(SpawnPowerUp(iD));
 			}
 		}
 		else if (gameMode == 2 || gameMode == 7)
 		{
-			if (id2.tag == "RedBubble" || id2.tag == "GreenBubble" || id2.tag == "BlueBubble" || id2.tag == "YellowBubble" || id2.tag == "CyanBubble" || id2.tag == "PurpleBubble")
+			if (released.tag == "RedBubble" || released.tag == "GreenBubble" || released.tag == "BlueBubble" || released.tag == "YellowBubble" || released.tag == "CyanBubble" || released.tag == "PurpleBubble")
 			{
-				obj_SGCiface.SendID(id2.tag);
+				obj_SGCiface.SendID(released.tag);
 			}
 		}
 		else if (gameMode == 6)
 		{
 			if (obj_TutCtrl.tutStep == 4 && tutCountN1 == 0 && GameObject.Find("C_Tut_4(Clone)") == null)
 			{
-				bool flag = TagCheck(id2.collider.gameObject.tag);
+				bool flag = TagCheck(released.collider.gameObject.tag);
 				if (flag == true)
 				{
 					tutCountN1++;
-					Instantiate(plusone, id2.transform.position, id2.transform.rotation);
+					Instantiate(plusone, released.transform.position, released.transform.rotation);
 					StartCoroutine(obj_TutCtrl.Step4(true));
 				}
 				if (flag == false)
@@ -339,11 +339,11 @@ public class Classic_gameControl : MonoBehaviour
 				}
 			}
 		}
-		if (id2.tag == "RedBubble" || id2.tag == "GreenBubble" || id2.tag == "BlueBubble" || id2.tag == "YellowBubble" || id2.tag == "CyanBubble" || id2.tag == "PurpleBubble" || id2.tag == "StarBubble" || id2.tag == "BombBubble")
+		if (released.tag == "RedBubble" || released.tag == "GreenBubble" || released.tag == "BlueBubble" || released.tag == "YellowBubble" || released.tag == "CyanBubble" || released.tag == "PurpleBubble" || released.tag == "StarBubble" || released.tag == "BombBubble")
 		{
 			timeSinceTouch = 0;
-			((BubbleBehaviour_new)id2.collider.GetComponent(typeof(BubbleBehaviour_new))).PopBubble();
-			id2 = null;
+			((BubbleBehaviour_new)released.collider.GetComponent(typeof(BubbleBehaviour_new))).PopBubble();
+			released = null;
 		}
 	}
 
@@ -647,7 +647,7 @@ public class Classic_gameControl : MonoBehaviour
 		}
 	}
 
-	public virtual void ScorePlusObject(GameObject id2, string reason)
+	public virtual void ScorePlusObject(GameObject bubble, string reason)
 	{
 		Quaternion rotation = Quaternion.Euler(0f, 0f, 0f);
 		object points = null;
@@ -661,7 +661,7 @@ public class Classic_gameControl : MonoBehaviour
 		}
 		if (gameMode == 1)
 		{
-			GameObject popup = (GameObject)Instantiate(plusone, id2.transform.position, rotation);
+			GameObject popup = (GameObject)Instantiate(plusone, bubble.transform.position, rotation);
 			((ScorePlusScript)popup.GetComponent(typeof(ScorePlusScript))).score = RuntimeServices.UnboxInt32(points);
 		}
 	}
