@@ -29,7 +29,7 @@ public static class Scenes
 		else if (name == "TitleScreen")
 			TitleScreen();
 		else if (name.StartsWith("ClassicMode_"))
-			Main(cameraSizes.TryGetValue(name, out float size) ? size : 4.6f);
+			MainScene(cameraSizes.TryGetValue(name, out float size) ? size : 4.6f);
 		else
 			return false;
 		return true;
@@ -86,7 +86,7 @@ public static class Scenes
 
 	// ---- the main scene ----
 
-	static void Main(float cameraSize)
+	static void MainScene(float cameraSize)
 	{
 		// The camera looks along +z from z -10; the play area is x -2.5 … 3.1, y -0.6 … 8.6 at 480x800.
 		GameObject cam = Make("Camera", null, new Vector3(0.3f, 4f, -10f), "MainCamera");
